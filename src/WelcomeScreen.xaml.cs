@@ -1,0 +1,53 @@
+using System.Windows;
+using System.Windows.Threading;
+using System;
+
+namespace Calman
+{
+    /// <summary>
+    /// Interaction logic for WelcomeScreen.xaml
+    /// </summary>
+    public partial class WelcomeScreen : Window
+    {
+        /// <summary>
+        /// Runs on the UI thread, so the tick handler can touch Pg_Welcome and open windows without
+        /// marshalling.
+        /// </summary>
+        private DispatcherTimer dispatcherTimer = new DispatcherTimer();
+        private int i = 0;
+
+        public WelcomeScreen()
+        {
+            InitializeComponent();
+            dispatcherTimer.Tick += new EventHandler(dispatcherTimer_Tick);
+            dispatcherTimer.Interval = new TimeSpan(0, 0, 1);
+            dispatcherTimer.Start();
+        }
+        void dispatcherTimer_Tick(object sender, EventArgs e)
+        {
+            // Five one-second ticks of 20 reach 100, the progress bar's default maximum, so the
+            // login window opens after about five seconds.
+            i += 20;
+            Pg_Welcome.Value = i;
+            if (Pg_Welcome.Value == 100)
+            {
+                // Stopped before showing the dialog because ShowDialog blocks until login closes
+                // and further ticks would push the value past 100.
+                dispatcherTimer.Stop();
+
+                Calman.Login LL = new Calman.Login();
+                LL.Owner = this;
+                this.Hide();
+                LL.ShowDialog();
+
+              
+
+            }
+        }
+         
+        private void Pg_Welcome_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+
+        }
+    }
+}

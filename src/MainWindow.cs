@@ -1,0 +1,25 @@
+using System.Windows;
+
+namespace Calman
+{
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml: one button for each screen.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void btn_switch_Click(object sender, RoutedEventArgs e)
+        {
+            new Switch_Calibration().Show();
+        }
+
+        private void btn_user_Click(object sender, RoutedEventArgs e)
+        {
+            new Userprofile().Show();
+        }
+    }
+}

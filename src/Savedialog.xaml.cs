@@ -24,6 +24,7 @@ namespace Calman
             }
         private void Close_Click(object sender, RoutedEventArgs e)
         {
+            base.Close();
         }
 
         public string RoomTemperature

@@ -179,7 +179,7 @@ namespace Calman
             {
                 DataRow drEmployee = Tds.Tables["syssecurity"].NewRow();
                 drEmployee["username"] = txt_username.Text;
-                drEmployee["pass"] = txt_password.Text;
+                drEmployee["pass"] = txt_password.Text.ToUpper();
                 drEmployee["userid"] = txt_useid.Text;
                 if (Chk_superuser.IsChecked == true) { drEmployee["superuser"] = "1"; } else { drEmployee["superuser"] = "0"; }           
                 drEmployee["prompt"] = txt_promptword.Text;
@@ -191,7 +191,7 @@ namespace Calman
             else              // update changes to existing user
             {
                 Tds.Tables["syssecurity"].Rows[row]["username"] = txt_username.Text;
-                Tds.Tables["syssecurity"].Rows[row]["pass"] = txt_password.Text;
+                Tds.Tables["syssecurity"].Rows[row]["pass"] = txt_password.Text.ToUpper();
                 if (Chk_superuser.IsChecked == true) { Tds.Tables["syssecurity"].Rows[row]["superuser"] = "1"; } else { Tds.Tables["syssecurity"].Rows[row]["superuser"] = "0"; }
                 Tds.Tables["syssecurity"].Rows[row]["prompt"] = txt_promptword.Text;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 
 namespace Calman
@@ -7,6 +8,9 @@ namespace Calman
     /// </summary>
     public partial class App : Application
     {
- 
+        public App()
+        {
+            AppDomain.CurrentDomain.SetData("DataDirectory", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Calman");
+        }
     }
 }

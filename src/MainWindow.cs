@@ -12,6 +12,11 @@ namespace Calman
             InitializeComponent();
         }
 
+        private void btn_multiple_Click(object sender, RoutedEventArgs e)
+        {
+            new MultipleCalibration().Show();
+        }
+
         private void btn_switch_Click(object sender, RoutedEventArgs e)
         {
             new Switch_Calibration().Show();

@@ -1,0 +1,50 @@
+// Stand-in for the VISA library (Ivi.Visa): opens a serial resource such as "ASRL11::INSTR"
+// as COM11 over System.IO.Ports. Only serial resources are served. On Windows the real
+// library can replace this project.
+using System;
+using System.IO.Ports;
+
+namespace Ivi.Visa
+{
+    public interface IVisaSession
+    {
+        string ResourceName { get; }
+    }
+
+    public interface IMessageBasedSession : IVisaSession
+    {
+        bool TerminationCharacterEnabled { get; set; }
+    }
+
+    public static class GlobalResourceManager
+    {
+        // "ASRL<n>::INSTR" opens COM<n> at 9600 baud, 8 data bits, no parity, one stop bit.
+        public static IVisaSession Open(string resourceName)
+        {
+            if (!resourceName.StartsWith("ASRL", StringComparison.OrdinalIgnoreCase))
+                throw new NotSupportedException("Only serial (ASRL) resources are supported: " + resourceName);
+            string number = resourceName.Substring(4).Split(new[] { "::" }, StringSplitOptions.None)[0];
+            SerialPort port = new SerialPort("COM" + number, 9600, Parity.None, 8, StopBits.One);
+            port.ReadTimeout = 2000;
+            port.WriteTimeout = 2000;
+            port.Open();
+            return new SerialSession(resourceName, port);
+        }
+    }
+
+    internal class SerialSession : IMessageBasedSession
+    {
+        internal SerialSession(string resourceName, SerialPort port)
+        {
+            ResourceName = resourceName;
+            Port = port;
+        }
+
+        internal SerialPort Port { get; }
+
+        public string ResourceName { get; }
+
+        // Stored only: replies are always read up to the termination character ('\n').
+        public bool TerminationCharacterEnabled { get; set; }
+    }
+}

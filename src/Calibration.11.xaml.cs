@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Controls;
 using System.Data.OleDb;
 using System.Windows;
-using Thickness = LiveCharts.Wpf.Thickness;
 using System.Timers;
 
 namespace Calman

@@ -1,8 +1,5 @@
-using Ivi.Visa.Interop;
 using LiveCharts;
-using LiveCharts.Helpers;
 using LiveCharts.Wpf;
-using RealtimeGraphSample;
 using System;
 using System.IO.Ports;
 using System.Windows;

@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Calman.DAL;
 using System.Windows;
 using System.Windows.Threading;
 using System.IO.Ports;

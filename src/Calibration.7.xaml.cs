@@ -10,7 +10,6 @@ using System.Linq.Expressions;
 using System.Data.SqlClient;
 using System.Configuration;
 using LiveCharts;
-using LiveCharts.Configurations;
 using LiveCharts.Wpf;
 using LiveCharts.Defaults;
 using System.Windows.Threading;

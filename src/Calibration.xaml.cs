@@ -15,7 +15,6 @@ using System.IO;
 using System.Security;
 using Ivi.Visa.FormattedIO;
 using Ivi.Visa;
-using VALIDATION;
 using System.ComponentModel;
 using Microsoft.VisualBasic;
 using Righthand.RealtimeGraph;

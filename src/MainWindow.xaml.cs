@@ -9,10 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Calman.Assets.Classes;
-using Calman.Data;
-using Calman.Properties;
-using static Calman.Data.JobList;
 
 namespace Calman
 {

@@ -861,8 +861,6 @@ ReadValue);
         }
 
 
-        delegate void UpdateMyDelegateButton(MessageBoxResult Result);
-
         /// <summary>
         /// Yes re-enables Start for the after-adjustment run by setting AfterFlag. No ends the
         /// session and only enables Save. Any other result changes nothing.
@@ -886,8 +884,6 @@ ReadValue);
         }
 
 
-
-        delegate void UpdateMyDelegateFinishButton();
 
         /// <summary>
         /// Ends the session after the post-adjustment run: Start and Stop are disabled and Save is

@@ -321,7 +321,7 @@ namespace Calman
 
                         // /For setting Directly Calibration Values
 
-                        if (af_datagrid.Items.Count == 1)
+                        if (af_datagrid.Items.Count == 0)
                         {
                             if (Test.Setpoints == "AUTOMATIC")
                             {
@@ -334,10 +334,9 @@ namespace Calman
                         if (Test.CalOrder != "BOTH")
                         {
 
-                            // The loop stops one short of Items.Count to skip the grid's trailing
-                            // new-item placeholder, which is not a DataRowView. Example: 6 items
-                            // give 5 setpoints, keys 0 to 4.
-                            for (int i = 0; i < af_datagrid.Items.Count - 1; i++)
+                            // The grids have no new-row placeholder, so every item is a set
+                            // point. Example: 5 items give 5 setpoints, keys 0 to 4.
+                            for (int i = 0; i < af_datagrid.Items.Count; i++)
                             {
                                 // Column index 2 of each row holds the set value. It is stored as
                                 // text and not parsed.

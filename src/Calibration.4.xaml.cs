@@ -199,7 +199,7 @@ namespace Calman
                     // uses SetV.Count + 1 for the next S NO.
                     SetV.Clear();
                     // assigning delete value
-                    for (int i = 0; i < af_datagrid.Items.Count - 1; i++)
+                    for (int i = 0; i < af_datagrid.Items.Count; i++)
                     {
                         // ItemArray[2] is the Set Value column. The surviving values are collected
                         // in grid order before the table is emptied, so they can be written back
@@ -264,7 +264,7 @@ namespace Calman
                     this.BindGrid();
                     SetV.Clear();
                     // assigning delete value
-                    for (int i = 0; i < af_datagrid.Items.Count - 1; i++)
+                    for (int i = 0; i < af_datagrid.Items.Count; i++)
                     {
                         String s1 = (af_datagrid.Items[i] as DataRowView).Row.ItemArray[2].ToString();
                         //add to existing list
@@ -308,7 +308,7 @@ namespace Calman
                     SetV.Clear();
                     c = 0;
                     // assigning delete value
-                    for (int i = 0; i < bf_datagrid.Items.Count - 1; i++)
+                    for (int i = 0; i < bf_datagrid.Items.Count; i++)
                     {
                         // The before-calibration table goes through the same collect, empty and
                         // renumber steps, using bf_datagrid.
@@ -638,7 +638,7 @@ namespace Calman
                     {
                         //determine the rows not completed
 
-                        for (int i = 0; i < bf_datagrid.Items.Count - 1; i++)
+                        for (int i = 0; i < bf_datagrid.Items.Count; i++)
                         {
                             // ItemArray[3] is the reading column. An empty reading marks the first
                             // row where the resumed run should continue.
@@ -788,7 +788,7 @@ namespace Calman
                     else
                     {
                         // determine the row incomplerte
-                        for (int i = 0; i < af_datagrid.Items.Count - 1; i++)
+                        for (int i = 0; i < af_datagrid.Items.Count; i++)
                         {
                             // An empty reading in ItemArray[3] marks the first row still to be
                             // measured in the after-calibration table.

@@ -272,11 +272,10 @@ namespace Calman
             #region fetching_setpoint_values
 
             SetV.Clear();
-            // If the after grid holds a single item, the set values are taken from the before grid
-            // instead. In both cases the last grid item is left out.
-            if (af_datagrid.Items.Count != 1)
+            // If the after grid is empty, the set values are taken from the before grid instead.
+            if (af_datagrid.Items.Count != 0)
             {
-                for (int i1 = 0; i1 < af_datagrid.Items.Count - 1; i1++)
+                for (int i1 = 0; i1 < af_datagrid.Items.Count; i1++)
                 {
                     // Index 2 is [Set Value], the third column in every SELECT in BindGrid. Moving
                     // that column in the queries changes which value is read here.
@@ -287,7 +286,7 @@ namespace Calman
             }
             else
             {
-                for (int i1 = 0; i1 < bf_datagrid.Items.Count - 1; i1++)
+                for (int i1 = 0; i1 < bf_datagrid.Items.Count; i1++)
                 {
                     String SetValue = ((bf_datagrid.Items[i1] as DataRowView).Row.ItemArray[2].ToString());
                     SetV.Add(i1, SetValue);

@@ -321,6 +321,8 @@ namespace Calman
 
                         // /For setting Directly Calibration Values
 
+                        // An earlier tag may have filled SetV.
+                        SetV.Clear();
                         if (af_datagrid.Items.Count == 0)
                         {
                             if (Test.Setpoints == "AUTOMATIC")

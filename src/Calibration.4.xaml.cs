@@ -529,11 +529,11 @@ namespace Calman
                             
                             if (Test.CalOrder == "BOTH")
                             {
-                                // With order "BOTH", the first five rows (k = 0..4) take SetV
+                                // With order "BOTH", the first SetV.Count rows take SetV
                                 // values and every later row takes SetV1 values through its own
-                                // index j. For example, with rowc = 8, rows 1–5 come from
-                                // SetV[0..4] and rows 6–8 from SetV1[0..2].
-                                if (k < 5)
+                                // index j. For example, with 5 points and rowc = 9, rows 1–5
+                                // come from SetV[0..4] and rows 6–9 from SetV1[0..3].
+                                if (k < SetV.Count)
                                 {
                                     // A null set value ends the fill early, so RowCount ends up as
                                     // the number of rows actually written, which can be less than
@@ -695,7 +695,7 @@ namespace Calman
                             {
                                 if (Test.CalOrder == "BOTH")
                                 {
-                                    if (k < 5)
+                                    if (k < SetV.Count)
                                     {
                                         if (SetV.Values.ElementAt(k) != null)
                                         {

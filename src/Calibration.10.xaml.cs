@@ -1,5 +1,6 @@
 using LiveCharts;
 using LiveCharts.Defaults;
+using LiveCharts.Wpf;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -7,6 +8,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using Righthand.RealtimeGraph;
 
 namespace Calman
@@ -860,6 +862,39 @@ ReadValue);
 
         }
 
+
+        /// <summary>
+        /// Seeds the read, sensor and expected trends with 61 zero points each, the window that
+        /// UpdateMyDelegateGraph slides along, and binds the chart to their series.
+        /// </summary>
+        public void Initialize_Chart()
+        {
+            Graph_ReadValue = new ChartValues<ObservableValue>();
+            Graph_SensorValue = new ChartValues<ObservableValue>();
+            Graph_ExpectedValue = new ChartValues<ObservableValue>();
+            for (int i = 0; i < 61; i++)
+            {
+                Graph_ReadValue.Add(new ObservableValue(0));
+                Graph_SensorValue.Add(new ObservableValue(0));
+                Graph_ExpectedValue.Add(new ObservableValue(0));
+            }
+
+            LineSeries Trend(string title, ChartValues<ObservableValue> values, Color colour)
+            {
+                return new LineSeries { Title = title, Values = values, StrokeThickness = 3, Fill = Brushes.Transparent, Stroke = new SolidColorBrush(colour), PointGeometrySize = 0 };
+            }
+
+            SeriesCollection = new SeriesCollection
+            {
+                Trend("Read Value", Graph_ReadValue, Color.FromRgb(255, 123, 137)),
+                Trend("Sensor Value", Graph_SensorValue, Color.FromRgb(71, 202, 204)),
+                Trend("Expected Value", Graph_ExpectedValue, Color.FromRgb(249, 83, 53))
+            };
+            // Cleared first so that a second start, with DataContext already this window, still
+            // makes the chart's Series binding read the new SeriesCollection.
+            DataContext = null;
+            DataContext = this;
+        }
 
         /// <summary>
         /// Yes re-enables Start for the after-adjustment run by setting AfterFlag. No ends the

@@ -1,6 +1,5 @@
 using LiveCharts;
 using LiveCharts.Wpf;
-using Microsoft.Reporting.WinForms;
 using Righthand.RealtimeGraph;
 using System.IO.Ports;
 using System.Timers;

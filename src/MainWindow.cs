@@ -12,6 +12,11 @@ namespace Calman
             InitializeComponent();
         }
 
+        private void btn_calibration_Click(object sender, RoutedEventArgs e)
+        {
+            new Calibration().Show();
+        }
+
         private void btn_switch_Click(object sender, RoutedEventArgs e)
         {
             new Switch_Calibration().Show();

@@ -168,6 +168,8 @@ namespace Calman
             // The point is added to SetV only after both inserts succeed, so a failed insert does
             // not advance the count.
             SetV.Add(count, value);
+            // Start and Save walk rowc rows, so the count follows the new point.
+            rowc = SetV.Count;
         }
 
         private void btn_Delete_Click(object sender, RoutedEventArgs e)
@@ -340,6 +342,7 @@ namespace Calman
                     this.BindGrid();
                 }
             }
+            rowc = SetV.Count;
         }
 
         /// <summary>

@@ -292,6 +292,7 @@ namespace Calman
                     SetV.Add(i1, SetValue);
                 }
             }
+            rowc = SetV.Count;
 
             #endregion
 

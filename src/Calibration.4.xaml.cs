@@ -168,6 +168,8 @@ namespace Calman
             // The point is added to SetV only after both inserts succeed, so a failed insert does
             // not advance the count.
             SetV.Add(count, value);
+            // Start and Save walk rowc rows, so the count follows the new point.
+            rowc = SetV.Count;
         }
 
         private void btn_Delete_Click(object sender, RoutedEventArgs e)
@@ -199,7 +201,7 @@ namespace Calman
                     // uses SetV.Count + 1 for the next S NO.
                     SetV.Clear();
                     // assigning delete value
-                    for (int i = 0; i < af_datagrid.Items.Count - 1; i++)
+                    for (int i = 0; i < af_datagrid.Items.Count; i++)
                     {
                         // ItemArray[2] is the Set Value column. The surviving values are collected
                         // in grid order before the table is emptied, so they can be written back
@@ -264,7 +266,7 @@ namespace Calman
                     this.BindGrid();
                     SetV.Clear();
                     // assigning delete value
-                    for (int i = 0; i < af_datagrid.Items.Count - 1; i++)
+                    for (int i = 0; i < af_datagrid.Items.Count; i++)
                     {
                         String s1 = (af_datagrid.Items[i] as DataRowView).Row.ItemArray[2].ToString();
                         //add to existing list
@@ -308,7 +310,7 @@ namespace Calman
                     SetV.Clear();
                     c = 0;
                     // assigning delete value
-                    for (int i = 0; i < bf_datagrid.Items.Count - 1; i++)
+                    for (int i = 0; i < bf_datagrid.Items.Count; i++)
                     {
                         // The before-calibration table goes through the same collect, empty and
                         // renumber steps, using bf_datagrid.
@@ -340,6 +342,7 @@ namespace Calman
                     this.BindGrid();
                 }
             }
+            rowc = SetV.Count;
         }
 
         /// <summary>
@@ -529,11 +532,11 @@ namespace Calman
                             
                             if (Test.CalOrder == "BOTH")
                             {
-                                // With order "BOTH", the first five rows (k = 0..4) take SetV
+                                // With order "BOTH", the first SetV.Count rows take SetV
                                 // values and every later row takes SetV1 values through its own
-                                // index j. For example, with rowc = 8, rows 1–5 come from
-                                // SetV[0..4] and rows 6–8 from SetV1[0..2].
-                                if (k < 5)
+                                // index j. For example, with 5 points and rowc = 9, rows 1–5
+                                // come from SetV[0..4] and rows 6–9 from SetV1[0..3].
+                                if (k < SetV.Count)
                                 {
                                     // A null set value ends the fill early, so RowCount ends up as
                                     // the number of rows actually written, which can be less than
@@ -638,7 +641,7 @@ namespace Calman
                     {
                         //determine the rows not completed
 
-                        for (int i = 0; i < bf_datagrid.Items.Count - 1; i++)
+                        for (int i = 0; i < bf_datagrid.Items.Count; i++)
                         {
                             // ItemArray[3] is the reading column. An empty reading marks the first
                             // row where the resumed run should continue.
@@ -695,7 +698,7 @@ namespace Calman
                             {
                                 if (Test.CalOrder == "BOTH")
                                 {
-                                    if (k < 5)
+                                    if (k < SetV.Count)
                                     {
                                         if (SetV.Values.ElementAt(k) != null)
                                         {
@@ -788,7 +791,7 @@ namespace Calman
                     else
                     {
                         // determine the row incomplerte
-                        for (int i = 0; i < af_datagrid.Items.Count - 1; i++)
+                        for (int i = 0; i < af_datagrid.Items.Count; i++)
                         {
                             // An empty reading in ItemArray[3] marks the first row still to be
                             // measured in the after-calibration table.

@@ -1,6 +1,5 @@
 using LiveCharts;
 using LiveCharts.Wpf;
-using Microsoft.Reporting.WinForms;
 using Righthand.RealtimeGraph;
 using System.IO.Ports;
 using System.Timers;
@@ -9,10 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Calman.Assets.Classes;
-using Calman.Data;
-using Calman.Properties;
-using static Calman.Data.JobList;
 
 namespace Calman
 {

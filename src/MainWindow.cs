@@ -17,6 +17,16 @@ namespace Calman
             new Switch_Calibration().Show();
         }
 
+        private void btn_calreport_Click(object sender, RoutedEventArgs e)
+        {
+            new CalReport().Show();
+        }
+
+        private void btn_instreport_Click(object sender, RoutedEventArgs e)
+        {
+            new InstrumentReport().Show();
+        }
+
         private void btn_user_Click(object sender, RoutedEventArgs e)
         {
             new Userprofile().Show();

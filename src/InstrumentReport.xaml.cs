@@ -665,8 +665,8 @@ namespace Calman
         }
 
         /// <summary>
-        /// Start and end are both parsed from the calibration From picker. BETWEEN with equal
-        /// bounds therefore matches only rows whose calibration date equals that single value.
+        /// Start and end are both parsed from the calibration From picker; the end is the last
+        /// second of that day, as Date_of_calibration is stored with the time of day.
         /// </summary>
         public void ShowCalFromOnly()
         {
@@ -683,7 +683,7 @@ namespace Calman
                 // the culture's date separator, or a FormatException is thrown and nothing in this
                 // method handles it.
                 from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
+                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
                 searchCommand.Parameters.AddWithValue("@End", to1);
@@ -715,7 +715,7 @@ namespace Calman
                 DateTime to1;
                 string desp;
                 from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
+                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
                 desp = cb_caltype.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -749,7 +749,7 @@ namespace Calman
                 DateTime to1;
                 string loc;
                 from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
+                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
                 loc = cb_Location.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -784,7 +784,7 @@ namespace Calman
                 DateTime to1;
                 string loc, desp;
                 from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
+                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
 
                 loc = cb_Location.Text;
                 desp = cb_caltype.Text;
@@ -809,8 +809,8 @@ namespace Calman
         }
 
         /// <summary>
-        /// This covers calibration dates from the From picker to the To picker, inclusive at both
-        /// ends. If From is later than To, BETWEEN matches nothing and the report is empty.
+        /// This covers calibration dates from the From picker to the end of the To picker's day.
+        /// If From is later than To, BETWEEN matches nothing and the report is empty.
         /// </summary>
         public void ShowCalFromTOOnly()
         {
@@ -825,7 +825,7 @@ namespace Calman
                 // Both pickers must parse in the day/month/year form, or FormatException escapes
                 // the Show click.
                 from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null);
+                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
                 searchCommand.Parameters.AddWithValue("@End", to1);
@@ -856,7 +856,7 @@ namespace Calman
                 DateTime to1;
                 string desp;
                 from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null);
+                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
                 desp = cb_caltype.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -889,7 +889,7 @@ namespace Calman
                 DateTime to1;
                 string loc;
                 from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null);
+                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
                 loc = cb_Location.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -923,7 +923,7 @@ namespace Calman
                 DateTime to1;
                 string desp, loc;
                 from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null);
+                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
                 desp = cb_caltype.Text;
                 loc = cb_Location.Text;
 

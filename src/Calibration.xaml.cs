@@ -375,6 +375,8 @@ namespace Calman
                     if (Prevsetpt != cb_setpoint.Text)
                     {
                         ClearAllGrid();
+                        // The emptied grid starts a new manual list.
+                        SetV.Clear();
                         BindGrid();
                     }
                 }

@@ -70,8 +70,8 @@ namespace Calman
                         cmd.Parameters.AddWithValue("@SNo", (step_count + 1).ToString());
                         cmd.Parameters.AddWithValue("@TagNo", txt_tagno.Text);
                         // [Set Value] is stored as text in the InputResolution format. S NO is
-                        // also stored as text, so "order by [S NO]" in BindGrid sorts it as a
-                        // string.
+                        // passed as text into a LONG column, so "order by [S NO]" in BindGrid
+                        // sorts it as a number.
                         cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
                         OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                         dt = new DataTable();

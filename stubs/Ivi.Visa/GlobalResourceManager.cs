@@ -26,8 +26,6 @@ namespace Ivi.Visa
         // "ASRL<n>::INSTR" opens COM<n> at 9600 baud, 8 data bits, no parity, one stop bit.
         public static IVisaSession Open(string resourceName)
         {
-            if (!resourceName.StartsWith("ASRL", StringComparison.OrdinalIgnoreCase))
-                throw new NotSupportedException("Only serial (ASRL) resources are supported: " + resourceName);
             string number = resourceName.Substring(4).Split(new[] { "::" }, StringSplitOptions.None)[0];
             SerialPort port;
             if (!ports.TryGetValue(number, out port) || !port.IsOpen)

@@ -3,7 +3,8 @@ using System.Windows;
 namespace Calman
 {
     /// <summary>
-    /// Interaction logic for MainWindow.xaml: one button for each screen.
+    /// Interaction logic for MainWindow.xaml: one button for each screen. Calibration and Switch
+    /// Calibration open on the tag in txt_tagno when it holds one.
     /// </summary>
     public partial class MainWindow : Window
     {
@@ -14,7 +15,7 @@ namespace Calman
 
         private void btn_calibration_Click(object sender, RoutedEventArgs e)
         {
-            new Calibration().Show();
+            (txt_tagno.Text == "" ? new Calibration() : new Calibration(txt_tagno.Text)).Show();
         }
 
         private void btn_multiple_Click(object sender, RoutedEventArgs e)
@@ -24,12 +25,18 @@ namespace Calman
 
         private void btn_switch_Click(object sender, RoutedEventArgs e)
         {
-            new Switch_Calibration().Show();
+            (txt_tagno.Text == "" ? new Switch_Calibration() : new Switch_Calibration(txt_tagno.Text)).Show();
         }
 
         private void btn_calreport_Click(object sender, RoutedEventArgs e)
         {
             new CalReport().Show();
+        }
+
+        private void btn_switchreport_Click(object sender, RoutedEventArgs e)
+        {
+            // GetReport compares the type with this exact text.
+            new CalReport(txt_tagno.Text, "PRESSURE SWITCH").Show();
         }
 
         private void btn_instreport_Click(object sender, RoutedEventArgs e)

@@ -39,6 +39,9 @@ namespace Calman
                 LL.Owner = this;
                 this.Hide();
                 LL.ShowDialog();
+                // Login closed without logging in: the hidden splash is still the main window.
+                if (Application.Current.MainWindow == this)
+                    Application.Current.Shutdown();
 
               
 

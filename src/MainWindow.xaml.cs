@@ -36,7 +36,7 @@ namespace Calman
             double FromBar = 0;
 
             //GAUGE Kalibrierung
-            if (Master1.MasterModelNo == "MTC 40" | Master1.MasterModelNo == "METCAl 40")
+            if (Master1.MasterModelNo == "MTC 40" | Master1.MasterModelNo == "METCAL 40")
             {
                 // This model uses a fixed lower end of -50, while the upper end follows Test.Hiip.
                 // Set, Read and the RTD/TC Act dial all share this -50 start.
@@ -136,7 +136,7 @@ namespace Calman
                     Prg_Exp.Value = 0;
                 }
             }
-            else if (Master1.MasterModelNo == "MTC 650" | Master1.MasterModelNo == "METCAl 650")
+            else if (Master1.MasterModelNo == "MTC 650" | Master1.MasterModelNo == "METCAL 650")
             {
                 // For this model the range is fixed at 0..650 and does not follow Test.Loip or
                 // Test.Hiip. A test range outside 0..650 would run off the dial.
@@ -216,7 +216,7 @@ namespace Calman
                     Prg_Exp.Value = 0;
                 }
             }
-            else if (Master1.MasterModelNo == "MTC 1200" | Master1.MasterModelNo == "METCAl 1200" | Master1.MasterModelNo == "1200 HN")
+            else if (Master1.MasterModelNo == "MTC 1200" | Master1.MasterModelNo == "METCAL 1200" | Master1.MasterModelNo == "1200 HN")
             {
                 // Lower end fixed at 0 for these models, unlike the -50 start of the MTC 40
                 // branch.

@@ -519,7 +519,8 @@ namespace Calman
         {
             Setting s = new Setting();
             s.ComValue = Master1.MasterComPort;
-            s.ShowDialog();
+            if (s.ShowDialog() == true)
+                Master1.MasterComPort = s.ComValue;
         }
 
         /// <summary>

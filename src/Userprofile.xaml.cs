@@ -36,6 +36,7 @@ namespace Calman
             Con = new OleDbConnection();
             Con.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source= " + Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Calman\Calman.mdb;Persist Security Info=False;";
             Con.Open();
+            Closed += (s, ev) => Con.Close();
 
             // Read only mode. display existing Users
             userDetails.IsReadOnly = true;
@@ -75,6 +76,7 @@ namespace Calman
 
             dt = Tds.Tables[0].DefaultView.ToTable(true, new string[] { "userid", "username" });
             userDetails.ItemsSource = dt.DefaultView;   
+            row = -1;   // the reloaded grid has no selected user
 
         }
         
@@ -85,6 +87,7 @@ namespace Calman
 
         private void btn_edit_Click(object sender, RoutedEventArgs e)
         {
+            if (row < 0) return;   // no user selected
             editflag = true; // edit of user and not an add new user
             this.txt_useid.IsEnabled = true;
             this.txt_password.IsEnabled = true;
@@ -97,6 +100,8 @@ namespace Calman
             this.btn_save.IsEnabled = true;
             this.btn_delete.IsEnabled = false;
             
+            txt_useid.Text = Tds.Tables["syssecurity"].Rows[row]["userid"].ToString();
+            txt_username.Text = Tds.Tables["syssecurity"].Rows[row]["username"].ToString();
             txt_password.Text = pass;
             txt_promptword.Text = prompt;
             if (superuser==true) {Chk_superuser.IsChecked = true; } else {Chk_superuser.IsChecked = false;}
@@ -190,6 +195,7 @@ namespace Calman
             }
             else              // update changes to existing user
             {
+                Tds.Tables["syssecurity"].Rows[row]["userid"] = txt_useid.Text;
                 Tds.Tables["syssecurity"].Rows[row]["username"] = txt_username.Text;
                 Tds.Tables["syssecurity"].Rows[row]["pass"] = txt_password.Text.ToUpper();
                 if (Chk_superuser.IsChecked == true) { Tds.Tables["syssecurity"].Rows[row]["superuser"] = "1"; } else { Tds.Tables["syssecurity"].Rows[row]["superuser"] = "0"; }
@@ -219,7 +225,7 @@ namespace Calman
 
         private void btn_delete_Click(object sender, RoutedEventArgs e)
         {
-            
+            if (row < 0) return;   // no user selected
             Tds.Tables["syssecurity"].Rows[row].Delete();
             da.Update(Tds, "syssecurity");
             BlindGrid();

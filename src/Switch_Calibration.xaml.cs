@@ -40,6 +40,7 @@ namespace Calman
             // configuration.
             this.Con.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source= " + Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Calman\Calman.mdb;Persist Security Info=False;";
             this.Con.Open();
+            this.Closed += (s, ev) => this.Con.Close();
             this.Saveds = new DataSet("Savedatset");
             // The whole Press_Switch table is loaded into Saveds. The command builder creates the
             // insert command that Saveda.Update uses when the new row is saved.
@@ -59,6 +60,7 @@ namespace Calman
             this.Con = new OleDbConnection();
             this.Con.ConnectionString = ConfigurationManager.ConnectionStrings["DB_Connect"].ToString();
             this.Con.Open();
+            this.Closed += (s, ev) => this.Con.Close();
             this.Saveds = new DataSet("Savedatset");
             this.Saveda = new OleDbDataAdapter("Select * from Press_Switch", this.Con);
             this.CmdBulder = new OleDbCommandBuilder(this.Saveda);
@@ -84,8 +86,8 @@ namespace Calman
         /// <param name="e">The <see cref="TextChangedEventArgs" /> instance containing the event data.</param>
         private void txt_BFsw1Setat_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (this.txt_BFsw1Setat.Text != string.Empty)
-                this.txt_BFsw1ErSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_BFsw1Setat.Text) - Convert.ToDouble(this.Test.SwitchSetpoint1));
+            if (double.TryParse(this.txt_BFsw1Setat.Text, out double reading))
+                this.txt_BFsw1ErSetat.Text = string.Format("{0:0.00}", reading - Convert.ToDouble(this.Test.SwitchSetpoint1));
         }
         /// <summary>
         /// Handles the TextChanged event of the txt_BFsw1ReSetat control.
@@ -96,8 +98,8 @@ namespace Calman
         {
             // The reset error is also measured against the set point, not against a separate reset
             // value. A reset at 4.80 against a 5.00 set point gives -0.20.
-            if (this.txt_BFsw1ReSetat.Text != string.Empty)
-                this.txt_BFsw1ErReSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_BFsw1ReSetat.Text) - Convert.ToDouble(this.Test.SwitchSetpoint1));
+            if (double.TryParse(this.txt_BFsw1ReSetat.Text, out double reading))
+                this.txt_BFsw1ErReSetat.Text = string.Format("{0:0.00}", reading - Convert.ToDouble(this.Test.SwitchSetpoint1));
         }
         /// <summary>
         /// Handles the TextChanged event of the txt_BFsw2Setat control.
@@ -108,8 +110,8 @@ namespace Calman
         {
             // Switch 2 errors use SwitchSetpoint2, which the lookup fills only when the instrument
             // has two switches.
-            if (this.txt_BFsw2Setat.Text != string.Empty)
-                this.txt_BFsw2ErSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_BFsw2Setat.Text) - Convert.ToDouble(this.Test.SwitchSetpoint2));
+            if (double.TryParse(this.txt_BFsw2Setat.Text, out double reading))
+                this.txt_BFsw2ErSetat.Text = string.Format("{0:0.00}", reading - Convert.ToDouble(this.Test.SwitchSetpoint2));
         }
         /// <summary>
         /// Handles the TextChanged event of the txt_BFsw2ReSetat control.
@@ -118,8 +120,8 @@ namespace Calman
         /// <param name="e">The <see cref="TextChangedEventArgs" /> instance containing the event data.</param>
         private void txt_BFsw2ReSetat_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (this.txt_BFsw2ReSetat.Text != string.Empty)
-                this.txt_BFsw2ErReSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_BFsw2ReSetat.Text) - Convert.ToDouble(this.Test.SwitchSetpoint2));
+            if (double.TryParse(this.txt_BFsw2ReSetat.Text, out double reading))
+                this.txt_BFsw2ErReSetat.Text = string.Format("{0:0.00}", reading - Convert.ToDouble(this.Test.SwitchSetpoint2));
         }
         /// <summary>
         /// Handles the TextChanged event of the txt_AFsw1Setat control.
@@ -128,8 +130,8 @@ namespace Calman
         /// <param name="e">The <see cref="TextChangedEventArgs" /> instance containing the event data.</param>
         private void txt_AFsw1Setat_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (this.txt_AFsw1Setat.Text != string.Empty)
-                this.txt_AFsw1ErSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_AFsw1Setat.Text) - Convert.ToDouble(this.Test.SwitchSetpoint1));
+            if (double.TryParse(this.txt_AFsw1Setat.Text, out double reading))
+                this.txt_AFsw1ErSetat.Text = string.Format("{0:0.00}", reading - Convert.ToDouble(this.Test.SwitchSetpoint1));
         }
         /// <summary>
         /// Handles the TextChanged event of the txt_AFsw1ReSetat control.
@@ -138,8 +140,8 @@ namespace Calman
         /// <param name="e">The <see cref="TextChangedEventArgs" /> instance containing the event data.</param>
         private void txt_AFsw1ReSetat_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (this.txt_AFsw1ReSetat.Text != string.Empty)
-                this.txt_AFsw1ErReSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_AFsw1ReSetat.Text) - Convert.ToDouble(this.Test.SwitchSetpoint1));
+            if (double.TryParse(this.txt_AFsw1ReSetat.Text, out double reading))
+                this.txt_AFsw1ErReSetat.Text = string.Format("{0:0.00}", reading - Convert.ToDouble(this.Test.SwitchSetpoint1));
         }
         /// <summary>
         /// Handles the TextChanged event of the txt_AFsw2Setat control.
@@ -148,8 +150,8 @@ namespace Calman
         /// <param name="e">The <see cref="TextChangedEventArgs" /> instance containing the event data.</param>
         private void txt_AFsw2Setat_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (this.txt_AFsw2Setat.Text != string.Empty)
-                this.txt_AFsw2ErSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_AFsw2Setat.Text) - Convert.ToDouble(this.Test.SwitchSetpoint2));
+            if (double.TryParse(this.txt_AFsw2Setat.Text, out double reading))
+                this.txt_AFsw2ErSetat.Text = string.Format("{0:0.00}", reading - Convert.ToDouble(this.Test.SwitchSetpoint2));
         }
         /// <summary>
         /// Handles the TextChanged event of the txt_AFsw2ReSetat control.
@@ -158,8 +160,8 @@ namespace Calman
         /// <param name="e">The <see cref="TextChangedEventArgs" /> instance containing the event data.</param>
         private void txt_AFsw2ReSetat_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (this.txt_AFsw2ReSetat.Text != string.Empty)
-                this.txt_AFsw2ErReSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_AFsw2ReSetat.Text) - Convert.ToDouble(this.Test.SwitchSetpoint2));
+            if (double.TryParse(this.txt_AFsw2ReSetat.Text, out double reading))
+                this.txt_AFsw2ErReSetat.Text = string.Format("{0:0.00}", reading - Convert.ToDouble(this.Test.SwitchSetpoint2));
         }
         /// <summary>
         /// Handles the LostFocus event of the txt_BFsw1Setat control.
@@ -171,8 +173,8 @@ namespace Calman
             // Reformatting the reading to two decimals changes the text, which fires TextChanged
             // again and recomputes the error from the rounded value. For example, 5.126 becomes
             // 5.13 and its error is taken from 5.13.
-            if (this.txt_BFsw1Setat.Text != string.Empty)
-                this.txt_BFsw1Setat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_BFsw1Setat.Text));
+            if (double.TryParse(this.txt_BFsw1Setat.Text, out double reading))
+                this.txt_BFsw1Setat.Text = string.Format("{0:0.00}", reading);
         }
         /// <summary>
         /// Handles the LostFocus event of the txt_BFsw1ReSetat control.
@@ -181,8 +183,8 @@ namespace Calman
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void txt_BFsw1ReSetat_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (this.txt_BFsw1ReSetat.Text != string.Empty)
-                this.txt_BFsw1ReSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_BFsw1ReSetat.Text));
+            if (double.TryParse(this.txt_BFsw1ReSetat.Text, out double reading))
+                this.txt_BFsw1ReSetat.Text = string.Format("{0:0.00}", reading);
         }
         /// <summary>
         /// Handles the LostFocus event of the txt_BFsw2Setat control.
@@ -191,8 +193,8 @@ namespace Calman
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void txt_BFsw2Setat_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (this.txt_BFsw2Setat.Text != string.Empty)
-                this.txt_BFsw2Setat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_BFsw2Setat.Text));
+            if (double.TryParse(this.txt_BFsw2Setat.Text, out double reading))
+                this.txt_BFsw2Setat.Text = string.Format("{0:0.00}", reading);
         }
         /// <summary>
         /// Handles the LostFocus event of the txt_BFsw2ReSetat control.
@@ -201,8 +203,8 @@ namespace Calman
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void txt_BFsw2ReSetat_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (this.txt_BFsw2ReSetat.Text != string.Empty)
-                this.txt_BFsw2ReSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_BFsw2ReSetat.Text));
+            if (double.TryParse(this.txt_BFsw2ReSetat.Text, out double reading))
+                this.txt_BFsw2ReSetat.Text = string.Format("{0:0.00}", reading);
         }
         /// <summary>
         /// Handles the LostFocus event of the txt_AFsw1Setat control.
@@ -211,8 +213,8 @@ namespace Calman
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void txt_AFsw1Setat_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (this.txt_AFsw1Setat.Text != string.Empty)
-                this.txt_AFsw1Setat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_AFsw1Setat.Text));
+            if (double.TryParse(this.txt_AFsw1Setat.Text, out double reading))
+                this.txt_AFsw1Setat.Text = string.Format("{0:0.00}", reading);
         }
         /// <summary>
         /// Handles the LostFocus event of the txt_AFsw1ReSetat control.
@@ -221,8 +223,8 @@ namespace Calman
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void txt_AFsw1ReSetat_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (this.txt_AFsw1ReSetat.Text != string.Empty)
-                this.txt_AFsw1ReSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_AFsw1ReSetat.Text));
+            if (double.TryParse(this.txt_AFsw1ReSetat.Text, out double reading))
+                this.txt_AFsw1ReSetat.Text = string.Format("{0:0.00}", reading);
         }
         /// <summary>
         /// Handles the LostFocus event of the txt_AFsw2Setat control.
@@ -231,8 +233,8 @@ namespace Calman
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void txt_AFsw2Setat_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (this.txt_AFsw2Setat.Text != string.Empty)
-                this.txt_AFsw2Setat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_AFsw2Setat.Text));
+            if (double.TryParse(this.txt_AFsw2Setat.Text, out double reading))
+                this.txt_AFsw2Setat.Text = string.Format("{0:0.00}", reading);
         }
         /// <summary>
         /// Handles the LostFocus event of the txt_AFsw2ReSetat control.
@@ -241,8 +243,8 @@ namespace Calman
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void txt_AFsw2ReSetat_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (this.txt_AFsw2ReSetat.Text != string.Empty)
-                this.txt_AFsw2ReSetat.Text = string.Format("{0:0.00}", Convert.ToDouble(this.txt_AFsw2ReSetat.Text));
+            if (double.TryParse(this.txt_AFsw2ReSetat.Text, out double reading))
+                this.txt_AFsw2ReSetat.Text = string.Format("{0:0.00}", reading);
         }
         /// <summary>
         /// Handles the Click event of the btn_save control.
@@ -277,6 +279,7 @@ namespace Calman
                 this.HistNo = 1;
             }
 
+            dr.Close();
             command.Dispose();
             MessageBoxResult res;
             DataRow dr1 = this.Saveds.Tables["Press_Switch"].NewRow();
@@ -316,8 +319,7 @@ namespace Calman
             dr1["IPCACC"] = this.Master1.MasterAccuracy + " " + this.Master1.MasterAccuracyScale;
             dr1["IPCDueDate"] = this.Master1.MasterDnc;
             // Set points are saved as the two-decimal strings produced during lookup. For a
-            // one-switch instrument, switch 2 fields hold whatever was left from an earlier lookup
-            // or their default.
+            // one-switch instrument, switch 2 fields hold their default.
             dr1["InstSetPoint1"] = this.Test.SwitchSetpoint1;
             dr1["InstSetPoint2"] = this.Test.SwitchSetpoint2;
             // After-calibration readings and errors go to the plain columns, and
@@ -343,8 +345,8 @@ namespace Calman
             // unchanged.
             this.Saveda.Update(this.Saveds, "Press_Switch");
             res = MessageBox.Show("Record Saved", "Calman", MessageBoxButton.OK, MessageBoxImage.Warning);
-            // Clearing a reading fires its TextChanged handler, but the empty-text check skips the
-            // parse. The error boxes are cleared explicitly, because emptying a reading does not
+            // Clearing a reading fires its TextChanged handler, but empty text does not parse, so it
+            // is skipped. The error boxes are cleared explicitly, because emptying a reading does not
             // reset its error.
             this.txt_AFsw1Setat.Text = string.Empty;
             this.txt_AFsw2Setat.Text = string.Empty;
@@ -395,9 +397,9 @@ namespace Calman
             }
             else if (this.Test.CalPeriod == "Day(s)")
             {
-                // For Day(s), the period minus one is added and then one more day is taken off. A
-                // 30-day period therefore lands 28 days from now.
-                NexDate = NexDate.AddDays(Convert.ToInt16(this.Test.PeriodValues) - 1);
+                // For Day(s), the period is added and one day is taken off, as for Year(s) and
+                // Month(s). A 30-day period therefore lands 29 days from now.
+                NexDate = NexDate.AddDays(Convert.ToInt16(this.Test.PeriodValues));
                 NexDate = NexDate.AddDays(-1);
             }
 
@@ -445,7 +447,10 @@ namespace Calman
                 this.Tds = new DataSet("TestDataSet");
                 this.da.Fill(this.Tds, "CalInstrumentDetails");
                 // Instrument values are taken only when exactly one row matches the tag. With zero
-                // or several matches, Test keeps whatever an earlier lookup put there.
+                // or several matches, Test and Master1 stay empty, so nothing from an earlier
+                // lookup is saved under this tag.
+                this.Test = new CalibrationTest();
+                this.Master1 = new Calibration_Master();
                 if (this.Tds.Tables["CalInstrumentDetails"].Rows.Count == 1)
                 {
                     this.Test.InsDesp = this.Tds.Tables["CalInstrumentDetails"].Rows[0]["description"].ToString();
@@ -566,7 +571,7 @@ namespace Calman
                         {
                             // Only a range whose unit equals the instrument's input unit is taken.
                             // If several rows match, the last one read wins. If none match,
-                            // Master1 keeps its earlier range values.
+                            // Master1's range values stay empty.
                             if (this.MReader.GetValue(3).ToString() == this.Test.IPUnit)
                             {
                                 this.Master1.MasterLvalue = this.MReader.GetValue(1).ToString();
@@ -576,6 +581,7 @@ namespace Calman
                                 this.Master1.MasterAccuracyScale = this.MReader.GetValue(5).ToString();
                             }
                         }
+                        this.MReader.Close();
                     }
                     else
                     {
@@ -585,7 +591,7 @@ namespace Calman
 
                 // Master2 is never loaded on this screen, so its status stays as first created.
                 // The warning therefore follows Master1's status. This check runs even when the
-                // tag lookup found no instrument, using whatever Master1 last held.
+                // tag lookup found no instrument, and then warns, as Master1 is empty.
                 if (this.Master1.MasterStatus != "ONLINE" && this.Master2.MasterStatus != "ONLINE")
                 {
                     MessageBox.Show("Master NotAvaliable. To calibrate Please Change the Status of Master to Online and do Calibration", "Calman", MessageBoxButton.OK, MessageBoxImage.Warning);

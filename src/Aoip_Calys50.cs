@@ -103,8 +103,8 @@ namespace Calman
         public string SourceTC = "SOURce:TC ";
         public string SourceCurrent = "SOURce:CURR ";
         public string SourceVoltage = "SOURce:VOLT ";
-        public string SourceResistance = "SOURce:CURR ";
-        public string SourceFrequency = "SOURce:VOLT ";
+        public string SourceResistance = "SOURce:RES ";
+        public string SourceFrequency = "SOURce:FREQ ";
         //Measure Command
         public string MeasureCurrent = "MEAS:CURRent?" + Convert.ToChar(10);
         public string MeasureVoltage = "MEAS:VOLTage?" + Convert.ToChar(10);

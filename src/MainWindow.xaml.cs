@@ -1781,13 +1781,13 @@ namespace Calman
                 else if (Test.IPUnit == "kg/m2")
                 {
                     //e-Faktor
-                    ToBar = Test.Hiip / 1.0197;
-                    // Divides by 1.0197, the same divisor as the kg/cm2 branch above. Hiip 10
-                    // therefore gives about 9.807 on the dial and Loip 0 gives 0.
-                    FromBar = Test.Loip / 1.0197;
+                    ToBar = Test.Hiip / 10197.16;
+                    // Divides by 10197.16, the kg/m2 in one bar. Hiip 10000
+                    // therefore gives about 0.981 on the dial and Loip 0 gives 0.
+                    FromBar = Test.Loip / 10197.16;
                     if (Test.InstCode == "GAUGE")
                     {
-                        // Set uses the kg/m2 range after division by 1.0197.
+                        // Set uses the kg/m2 range after division by 10197.16.
                         Prg_Set.FromValue = FromBar;
                         Prg_Set.ToValue = ToBar;
                         var section1 = new AngularSection
@@ -2326,13 +2326,13 @@ namespace Calman
                 else if (Test.IPUnit == "mHg")
                 {
                     //e-Faktor
-                    ToBar = Test.Hiip / 75.006;
-                    // Divides by 75.006, the same divisor as the cmHg branch above. Hiip 150
+                    ToBar = Test.Hiip / 0.75006;
+                    // Divides by 0.75006, the mHg in one bar. Hiip 1.5
                     // therefore gives about 2.0 on the dial.
-                    FromBar = Test.Loip / 75.006;
+                    FromBar = Test.Loip / 0.75006;
                     if (Test.InstCode == "GAUGE")
                     {
-                        // Set uses the mHg range after division by 75.006.
+                        // Set uses the mHg range after division by 0.75006.
                         Prg_Set.FromValue = FromBar;
                         Prg_Set.ToValue = ToBar;
                         var section1 = new AngularSection
@@ -3418,13 +3418,13 @@ namespace Calman
                 else if (Test.IPUnit == "lb/ft2")
                 {
                     //e-Faktor
-                    ToBar = Test.Hiip / 1000;
-                    // Divides by 1000, the same divisor as mbar and Hpa. Hiip 2000 therefore gives
-                    // 2 on the dial.
-                    FromBar = Test.Loip / 1000;
+                    ToBar = Test.Hiip / 2088.54;
+                    // Divides by 2088.54, the lb/ft2 in one bar. Hiip 4177 therefore gives
+                    // about 2 on the dial.
+                    FromBar = Test.Loip / 2088.54;
                     if (Test.InstCode == "GAUGE")
                     {
-                        // Set uses the lb/ft2 range after division by 1000.
+                        // Set uses the lb/ft2 range after division by 2088.54.
                         Prg_Set.FromValue = FromBar;
                         Prg_Set.ToValue = ToBar;
                         var section1 = new AngularSection
@@ -3964,13 +3964,13 @@ namespace Calman
                 else if (Test.IPUnit == "inH2o4")
                 {
                     //e-Faktor
-                    ToBar = Test.Hiip / 1000;
-                    // Divides by 1000, the same divisor as mbar. Hiip 4000 therefore gives 4 on
-                    // the dial.
-                    FromBar = Test.Loip / 1000;
+                    ToBar = Test.Hiip / 401.47;
+                    // Divides by 401.47, the inH2O at 4 degC in one bar. Hiip 1606 therefore gives
+                    // about 4 on the dial.
+                    FromBar = Test.Loip / 401.47;
                     if (Test.InstCode == "GAUGE")
                     {
-                        // Set uses the inH2o4 range after division by 1000.
+                        // Set uses the inH2o4 range after division by 401.47.
                         Prg_Set.FromValue = FromBar;
                         Prg_Set.ToValue = ToBar;
                         var section1 = new AngularSection

@@ -570,7 +570,7 @@ ReadValue);
             }
             else if (Test.IPUnit == "kg/m2")
             {
-                sn = text / 1.0197;
+                sn = text / 10197.16;
             }
             else if (Test.IPUnit == "mmHg")
             {
@@ -582,7 +582,7 @@ ReadValue);
             }
             else if (Test.IPUnit == "mHg")
             {
-                sn = text / 75.006;
+                sn = text / 0.75006;
             }
             else if (Test.IPUnit == "mmH2o")
             {
@@ -602,7 +602,7 @@ ReadValue);
             }
             else if (Test.IPUnit == "lb/ft2")
             {
-                sn = text / 1000;
+                sn = text / 2088.54;
             }
             else if (Test.IPUnit == "inHg")
             {
@@ -614,7 +614,7 @@ ReadValue);
             }
             else if (Test.IPUnit == "inH2o4")
             {
-                sn = text / 1000;
+                sn = text / 401.47;
             }
             else if (Test.IPUnit == "ftH2o")
             {
@@ -696,7 +696,7 @@ ReadValue);
             }
             else if (Test.IPUnit == "kg/m2")
             {
-                sn = text / 1.0197;
+                sn = text / 10197.16;
             }
             else if (Test.IPUnit == "mmHg")
             {
@@ -708,7 +708,7 @@ ReadValue);
             }
             else if (Test.IPUnit == "mHg")
             {
-                sn = text / 75.006;
+                sn = text / 0.75006;
             }
             else if (Test.IPUnit == "mmH2o")
             {
@@ -728,7 +728,7 @@ ReadValue);
             }
             else if (Test.IPUnit == "lb/ft2")
             {
-                sn = text / 1000;
+                sn = text / 2088.54;
             }
             else if (Test.IPUnit == "inHg")
             {
@@ -740,7 +740,7 @@ ReadValue);
             }
             else if (Test.IPUnit == "inH2o4")
             {
-                sn = text / 1000;
+                sn = text / 401.47;
             }
             else if (Test.IPUnit == "ftH2o")
             {

@@ -27,21 +27,21 @@ namespace Calman
         /// </summary>
         private void BeforeCalWorker_DoWork(object Sender, DoWorkEventArgs e)
         {
-            // DateAndTime.Timer is seconds since midnight, so every deadline here is that value
-            // plus a number of seconds.
-            double TempCounter = Microsoft.VisualBasic.DateAndTime.Timer, dummy = -1;
+            // DateTime.UtcNow.Ticks / 1e7 is seconds that do not wrap at midnight, so every
+            // deadline here is that value plus a number of seconds.
+            double TempCounter = DateTime.UtcNow.Ticks / 1e7, dummy = -1;
             CalSuccess = false;
             stabcounter = TempCounter;
-            // Stab is whole-number text. With "Min's" and Stab "5" the deadline is Timer + 300.
+            // Stab is whole-number text. With "Min's" and Stab "5" the deadline is now + 300.
             // Convert.ToInt16 throws if Stab is not an integer within the Int16 range.
             if (StabSel == "Min's")
             {
-                stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab) * 60);
+                stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab) * 60);
             }
 
             else if (StabSel == "Sec's")
             {
-                stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab));
+                stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab));
             }
 
             do
@@ -67,17 +67,17 @@ namespace Calman
 
                     if (StabSel == "Min's")
                     {
-                        stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab) * 60);
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab) * 60);
                     }
                     else if (StabSel == "Sec's")
                     {
-                        stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab));
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab));
                     }
                     SetFlag = false;
 
                     // Holds off the first graph refresh for 10 s after each new setpoint. After
                     // that the graph is refreshed at most once per second.
-                    TempCounter = Microsoft.VisualBasic.DateAndTime.Timer + (10);
+                    TempCounter = DateTime.UtcNow.Ticks / 1e7 + (10);
 
                 }
                 
@@ -99,12 +99,12 @@ new UpdateMyDelegatedelegateExp(UpdatemyDelegateExpValue),
 ReadValue);
                     }
 
-                    if (Microsoft.VisualBasic.DateAndTime.Timer > TempCounter)
+                    if (DateTime.UtcNow.Ticks / 1e7 > TempCounter)
                     {
                         this.Graph.Dispatcher.BeginInvoke(
                    System.Windows.Threading.DispatcherPriority.Normal,
                  new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph));
-                        TempCounter = Microsoft.VisualBasic.DateAndTime.Timer + (1);
+                        TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
                     }
 
                     // The bounds are strict, so a reading exactly on MinDev or MaxDev counts as
@@ -117,11 +117,11 @@ ReadValue);
                         // unbroken run.
                         if (StabSel == "Min's")
                         {
-                            stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab) * 60);
+                            stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab) * 60);
                         }
                         else if (StabSel == "Sec's")
                         {
-                            stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab));
+                            stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab));
                         }
 
                         // This loop keeps sampling while the reading stays in band and the
@@ -146,14 +146,14 @@ ReadValue);
       ReadValue);
                             }
 
-                            if (Microsoft.VisualBasic.DateAndTime.Timer > TempCounter)
+                            if (DateTime.UtcNow.Ticks / 1e7 > TempCounter)
                             {
 
 
                                 this.Graph.Dispatcher.BeginInvoke(
                            System.Windows.Threading.DispatcherPriority.Normal,
                          new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph));
-                                TempCounter = Microsoft.VisualBasic.DateAndTime.Timer + (1);
+                                TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
                             }
 
 
@@ -165,11 +165,11 @@ ReadValue);
                                 return;
                             }
 
-                        } while ((Microsoft.VisualBasic.DateAndTime.Timer < stabcounter) && ((ReadValue > MinDev) && (ReadValue < MaxDev)));
+                        } while ((DateTime.UtcNow.Ticks / 1e7 < stabcounter) && ((ReadValue > MinDev) && (ReadValue < MaxDev)));
 
                         // Success is declared only when the loop ended because time ran out, not
                         // because the reading left the band.
-                        if (Microsoft.VisualBasic.DateAndTime.Timer > stabcounter)
+                        if (DateTime.UtcNow.Ticks / 1e7 > stabcounter)
                         {
                             CalSuccess = true;
                         }
@@ -285,19 +285,19 @@ ReadValue);
         /// </summary>
         private void AfterCalWorker_DoWork(object Sender, DoWorkEventArgs e)
         {
-            double TempCounter = Microsoft.VisualBasic.DateAndTime.Timer, dummy = -1;
+            double TempCounter = DateTime.UtcNow.Ticks / 1e7, dummy = -1;
             CalSuccess = false;
             stabcounter = TempCounter;
             if (StabSel == "Min's")
             {
                 // Same deadline rule as before adjustment: minutes are multiplied by 60, seconds
                 // are used as given.
-                stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab) * 60);
+                stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab) * 60);
             }
 
             else if (StabSel == "Sec's")
             {
-                stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab));
+                stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab));
             }
 
             do
@@ -316,16 +316,16 @@ ReadValue);
 
                     if (StabSel == "Min's")
                     {
-                        stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab) * 60);
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab) * 60);
                     }
                     else if (StabSel == "Sec's")
                     {
-                        stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab));
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab));
                     }
                     SetFlag = false;
 
                     // Here the first graph refresh waits only 1 s after a new setpoint, not 10 s.
-                    TempCounter = Microsoft.VisualBasic.DateAndTime.Timer + (1);
+                    TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
                 }
                 Read_Value();
 
@@ -343,12 +343,12 @@ new UpdateMyDelegatedelegateExp(UpdatemyDelegateExpValue),
 ReadValue);
                 }
 
-                if (Microsoft.VisualBasic.DateAndTime.Timer > TempCounter)
+                if (DateTime.UtcNow.Ticks / 1e7 > TempCounter)
                 {
                     this.Graph.Dispatcher.BeginInvoke(
                System.Windows.Threading.DispatcherPriority.Normal,
              new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph));
-                    TempCounter = Microsoft.VisualBasic.DateAndTime.Timer + (1);
+                    TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
                 }
 
                 // Strict band test. The deadline restarts each time the reading enters the band.
@@ -357,11 +357,11 @@ ReadValue);
 
                     if (StabSel == "Min's")
                     {
-                        stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab) * 60);
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab) * 60);
                     }
                     else if (StabSel == "Sec's")
                     {
-                        stabcounter = Microsoft.VisualBasic.DateAndTime.Timer + (Convert.ToInt16(Stab));
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + (Convert.ToInt16(Stab));
                     }
 
                     // Exits when the deadline passes or the reading leaves the band, whichever
@@ -385,12 +385,12 @@ ReadValue);
       ReadValue);
                         }
 
-                        if (Microsoft.VisualBasic.DateAndTime.Timer > TempCounter)
+                        if (DateTime.UtcNow.Ticks / 1e7 > TempCounter)
                         {
                             this.Graph.Dispatcher.BeginInvoke(
                        System.Windows.Threading.DispatcherPriority.Normal,
                      new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph));
-                            TempCounter = Microsoft.VisualBasic.DateAndTime.Timer + (1);
+                            TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
                         }
 
                         if (AfterCalWorker.CancellationPending || StopFlag)
@@ -399,11 +399,11 @@ ReadValue);
                             return;
                         }
 
-                    } while ((Microsoft.VisualBasic.DateAndTime.Timer < stabcounter) && ((ReadValue > MinDev) && (ReadValue < MaxDev)));
+                    } while ((DateTime.UtcNow.Ticks / 1e7 < stabcounter) && ((ReadValue > MinDev) && (ReadValue < MaxDev)));
 
                     // A reading that left the band leaves CalSuccess false, so the same row is
                     // retried.
-                    if (Microsoft.VisualBasic.DateAndTime.Timer > stabcounter)
+                    if (DateTime.UtcNow.Ticks / 1e7 > stabcounter)
                     {
                         CalSuccess = true;
                     }

@@ -665,7 +665,7 @@ namespace Calman
         }
 
         /// <summary>
-        /// Start and end are both parsed from the calibration From picker; the end is the last
+        /// Start and end are both taken from the calibration From picker; the end is the last
         /// second of that day, as Date_of_calibration is stored with the time of day.
         /// </summary>
         public void ShowCalFromOnly()
@@ -678,12 +678,10 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
 
-                // ParseExact with a null provider uses the current culture. The picker text must
-                // read exactly as two-digit day, two-digit month and four-digit year separated by
-                // the culture's date separator, or a FormatException is thrown and nothing in this
-                // method handles it.
-                from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
+                // The picked date is read from SelectedDate, so it does not depend on the system's
+                // short date format. ShowFunctionCall only gets here when the picker's text is set.
+                from1 = dp_Cfrm.SelectedDate.Value;
+                to1 = dp_Cfrm.SelectedDate.Value.AddDays(1).AddSeconds(-1);
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
                 searchCommand.Parameters.AddWithValue("@End", to1);
@@ -714,8 +712,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string desp;
-                from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
+                from1 = dp_Cfrm.SelectedDate.Value;
+                to1 = dp_Cfrm.SelectedDate.Value.AddDays(1).AddSeconds(-1);
                 desp = cb_caltype.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -748,8 +746,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string loc;
-                from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
+                from1 = dp_Cfrm.SelectedDate.Value;
+                to1 = dp_Cfrm.SelectedDate.Value.AddDays(1).AddSeconds(-1);
                 loc = cb_Location.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -783,8 +781,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string loc, desp;
-                from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
+                from1 = dp_Cfrm.SelectedDate.Value;
+                to1 = dp_Cfrm.SelectedDate.Value.AddDays(1).AddSeconds(-1);
 
                 loc = cb_Location.Text;
                 desp = cb_caltype.Text;
@@ -822,10 +820,9 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
 
-                // Both pickers must parse in the day/month/year form, or FormatException escapes
-                // the Show click.
-                from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
+                // Both dates are the pickers' selected dates, whatever the system's date format.
+                from1 = dp_Cfrm.SelectedDate.Value;
+                to1 = dp_CTo.SelectedDate.Value.AddDays(1).AddSeconds(-1);
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
                 searchCommand.Parameters.AddWithValue("@End", to1);
@@ -855,8 +852,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string desp;
-                from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
+                from1 = dp_Cfrm.SelectedDate.Value;
+                to1 = dp_CTo.SelectedDate.Value.AddDays(1).AddSeconds(-1);
                 desp = cb_caltype.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -888,8 +885,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string loc;
-                from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
+                from1 = dp_Cfrm.SelectedDate.Value;
+                to1 = dp_CTo.SelectedDate.Value.AddDays(1).AddSeconds(-1);
                 loc = cb_Location.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -922,8 +919,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string desp, loc;
-                from1 = DateTime.ParseExact(dp_Cfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_CTo.Text, "dd/MM/yyyy", null).AddDays(1).AddSeconds(-1);
+                from1 = dp_Cfrm.SelectedDate.Value;
+                to1 = dp_CTo.SelectedDate.Value.AddDays(1).AddSeconds(-1);
                 desp = cb_caltype.Text;
                 loc = cb_Location.Text;
 
@@ -958,10 +955,9 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
 
-                // This uses the same day/month/year parsing rule as the calibration pickers. Text
-                // in any other form throws.
-                from1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
+                // This reads the picked date the same way as the calibration pickers.
+                from1 = dp_Dfrm.SelectedDate.Value;
+                to1 = dp_Dfrm.SelectedDate.Value;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
                 searchCommand.Parameters.AddWithValue("@End", to1);
@@ -992,8 +988,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string desp;
-                from1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
+                from1 = dp_Dfrm.SelectedDate.Value;
+                to1 = dp_Dfrm.SelectedDate.Value;
                 desp = cb_caltype.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -1025,8 +1021,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string loc;
-                from1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
+                from1 = dp_Dfrm.SelectedDate.Value;
+                to1 = dp_Dfrm.SelectedDate.Value;
                 loc = cb_Location.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -1059,8 +1055,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string loc, desp;
-                from1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
+                from1 = dp_Dfrm.SelectedDate.Value;
+                to1 = dp_Dfrm.SelectedDate.Value;
 
                 loc = cb_Location.Text;
                 desp = cb_caltype.Text;
@@ -1098,8 +1094,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
 
-                from1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_DTo.Text, "dd/MM/yyyy", null);
+                from1 = dp_Dfrm.SelectedDate.Value;
+                to1 = dp_DTo.SelectedDate.Value;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
                 searchCommand.Parameters.AddWithValue("@End", to1);
@@ -1130,8 +1126,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string desp;
-                from1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_DTo.Text, "dd/MM/yyyy", null);
+                from1 = dp_Dfrm.SelectedDate.Value;
+                to1 = dp_DTo.SelectedDate.Value;
                 desp = cb_caltype.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -1163,8 +1159,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string loc;
-                from1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_DTo.Text, "dd/MM/yyyy", null);
+                from1 = dp_Dfrm.SelectedDate.Value;
+                to1 = dp_DTo.SelectedDate.Value;
                 loc = cb_Location.Text;
 
                 searchCommand.Parameters.AddWithValue("@Start", from1);
@@ -1197,8 +1193,8 @@ namespace Calman
                 DateTime from1;
                 DateTime to1;
                 string desp, loc;
-                from1 = DateTime.ParseExact(dp_Dfrm.Text, "dd/MM/yyyy", null);
-                to1 = DateTime.ParseExact(dp_DTo.Text, "dd/MM/yyyy", null);
+                from1 = dp_Dfrm.SelectedDate.Value;
+                to1 = dp_DTo.SelectedDate.Value;
                 desp = cb_caltype.Text;
                 loc = cb_Location.Text;
 

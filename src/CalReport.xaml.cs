@@ -102,10 +102,11 @@ namespace Calman
         {
             OleDbCommand command;
             DataTable dt1 = new DataTable();
-            // Tag numbers always come from Calpgvg, even when the selected type belongs to
-            // Press_Switch.
-            command = new OleDbCommand("Select distinct tagno from Calpgvg where [InstDescription]=?", Con);
+            // Tag numbers come from Calpgvg and from Press_Switch, so pressure switch types list
+            // their tags too.
+            command = new OleDbCommand("Select distinct tagno from Calpgvg where [InstDescription]=? union Select tagno from Press_Switch where [InstDescription]=?", Con);
             command.Parameters.AddWithValue("@InstDescription", cb_caltype.Text ?? "");
+            command.Parameters.AddWithValue("@InstDescription2", cb_caltype.Text ?? "");
             OleDbDataAdapter da1 = new OleDbDataAdapter(command);
             da1.Fill(dt1);
             cb_tagno.Items.Clear();
@@ -330,11 +331,12 @@ namespace Calman
             {
                 OleDbCommand command;
                 DataTable dt1 = new DataTable();
-                command = new OleDbCommand("Select distinct tagno from Calpgvg where [InstDescription]=?", Con);
+                command = new OleDbCommand("Select distinct tagno from Calpgvg where [InstDescription]=? union Select tagno from Press_Switch where [InstDescription]=?", Con);
                 // SelectedItem is used here rather than Text, so the filter is the exact list
                 // entry as added, in upper case when this window was opened by the two-argument
                 // constructor.
                 command.Parameters.AddWithValue("@InstDescription", cb_caltype.SelectedItem.ToString());
+                command.Parameters.AddWithValue("@InstDescription2", cb_caltype.SelectedItem.ToString());
                 OleDbDataAdapter da1 = new OleDbDataAdapter(command);
                 da1.Fill(dt1);
                 // The old tag list is cleared only after the query has succeeded.

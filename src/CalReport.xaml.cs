@@ -283,7 +283,13 @@ namespace Calman
         {
             OleDbCommand dupcmd;
             OleDbDataReader dupdt;
-            // This path always looks up Calpgvg, whatever type is selected.
+            // A pressure switch type takes GetReport's PRESSURE SWITCH branch; every other type
+            // looks up Calpgvg here.
+            if (cb_caltype.Text == "PRESSURE SWITCH")
+            {
+                GetReport();
+                return;
+            }
             dupcmd = new OleDbCommand("Select Count(*) from Calpgvg where Tagno=?", Con);
             dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
             count = Convert.ToInt32(dupcmd.ExecuteScalar());

@@ -138,6 +138,7 @@ namespace Calman
                 dupcmd.Parameters.AddWithValue("@HistNo", count.ToString());
                 dupdt = dupcmd.ExecuteReader();
                 dupdt.Read();
+                dupdt.Close();
                 
                 // Reset clears the previous report definition so the embedded resource set below
                 // is loaded fresh.
@@ -163,7 +164,13 @@ namespace Calman
                 dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
                 dupcmd.Parameters.AddWithValue("@HistNo", count.ToString());
                 dupdt = dupcmd.ExecuteReader();
-                dupdt.Read();
+                if (!dupdt.Read())
+                {
+                    dupdt.Close();
+                    ReportView.Reset();
+                    MessageBox.Show("No Record Found", "Calman", MessageBoxButton.OK, MessageBoxImage.Warning);
+                    return;
+                }
                 // Only the exact text "False" selects the before-calibration form. A null AftCal
                 // gives an empty string and falls through to the full report.
                 if (dupdt.GetValue(0).ToString() == "False")
@@ -191,6 +198,7 @@ namespace Calman
                     ReportView.LocalReport.ReportEmbeddedResource = "Calman.gauge.rdlc";
                     ReportView.RefreshReport();
                 }
+                dupdt.Close();
             }
         }
 
@@ -298,7 +306,13 @@ namespace Calman
             dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
             dupcmd.Parameters.AddWithValue("@HistNo", count.ToString());
             dupdt = dupcmd.ExecuteReader();
-            dupdt.Read();
+            if (!dupdt.Read())
+            {
+                dupdt.Close();
+                ReportView.Reset();
+                MessageBox.Show("No Record Found", "Calman", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
             // This test is the inverse of GetReport's: anything other than exactly "True",
             // including null, shows the before-calibration form. GetReport shows the full form for
             // anything other than "False".
@@ -324,6 +338,7 @@ namespace Calman
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.gauge.rdlc";
                 ReportView.RefreshReport();
                     }
+            dupdt.Close();
         }
         /// <summary>
         /// Handles the DropDownClosed Event of the cb_caltype control

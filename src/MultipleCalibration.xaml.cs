@@ -2331,6 +2331,7 @@ namespace Calman
         {
             ushort ChannelNo = 0;
             double data = 1;
+            int timeouttimer = 0;
             if (Chno == "1")
             {
                 ChannelNo = 0;
@@ -2373,13 +2374,18 @@ namespace Calman
                 // one register.
                 byte[] ReadSerialPackets = ReadHoldingRegistersActMsg(slaveAddress, ChannelNo, 3, 1);
                 MeasureSerial.Write(ReadSerialPackets, 0, ReadSerialPackets.Length);
-                // This loop waits for at least 7 bytes with no timeout and no stop check. If the
-                // device never answers, the worker thread spins here until data arrives, and
-                // neither Stop nor cancel can break it out.
+                // This loop waits for at least 7 bytes. It gives up after the same busy count as
+                // the other serial reads, or as soon as Stop is pressed, and then the reply is not
+                // read and the method returns 1.
                 while (MeasureSerial.BytesToRead < 7)
                 {
+                    if (timeouttimer == 100000000 || StopFlag)
+                    {
+                        break;
+                    }
+                    timeouttimer += 1;
                 }
-                if (MeasureSerial.BytesToRead >= 5)
+                if (MeasureSerial.BytesToRead >= 7)
                 {
                     byte[] buffer = new byte[MeasureSerial.BytesToRead];
                     MeasureSerial.Read(buffer, 0, MeasureSerial.BytesToRead);           // get actual values

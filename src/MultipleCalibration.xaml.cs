@@ -236,6 +236,12 @@ namespace Calman
 
         private void Btn_continue_Click(object sender, RoutedEventArgs e)
         {
+            // While the stopped run is still finishing its serial exchange, Continue does nothing
+            // and can be pressed again once the worker has ended.
+            if (CalWorker.IsBusy)
+            {
+                return;
+            }
             Btn_continue.IsEnabled = false;
             btn_stop.IsEnabled = true;
             StopFlag = false;

@@ -813,13 +813,19 @@ namespace Calman
         /// Adds the seven display columns for the given channel's table and binds it to the grid.
         /// The column for the sensor output is named "RTD Output" or "TC Output", and
         /// Error_Calculation writes to that exact name. Every channel is decided by Test[0]'s code.
-        /// If the same tag is picked twice, Columns.Add throws on the duplicate column names.
+        /// If a tag is picked again, the columns are kept with their rows and only the output
+        /// column is renamed.
         /// </summary>
         private void BindGrid(int Val)
         {
             if (Val == 0)
             {
-                if (Test[0].InstCode == "RTD")
+                if (ch1Table.Columns.Count > 0)
+                {
+                    ch1Table.Columns[4].ColumnName = Test[0].InstCode + " Output";
+                    Chennal1grid.ItemsSource = ch1Table.AsDataView();
+                }
+                else if (Test[0].InstCode == "RTD")
                 {
                     ch1Table.Columns.Add("S NO", Type.GetType("System.String"));
                     ch1Table.Columns.Add("Tag No", Type.GetType("System.String"));
@@ -844,7 +850,12 @@ namespace Calman
             }
             else if (Val == 1)
             {
-                if (Test[0].InstCode == "RTD")
+                if (ch2Table.Columns.Count > 0)
+                {
+                    ch2Table.Columns[4].ColumnName = Test[0].InstCode + " Output";
+                    Chennal2grid.ItemsSource = ch2Table.AsDataView();
+                }
+                else if (Test[0].InstCode == "RTD")
                 {
                     ch2Table.Columns.Add("S NO", Type.GetType("System.String"));
                     ch2Table.Columns.Add("Tag No", Type.GetType("System.String"));
@@ -869,7 +880,12 @@ namespace Calman
             }
             else if (Val == 2)
             {
-                if (Test[0].InstCode == "RTD")
+                if (ch3Table.Columns.Count > 0)
+                {
+                    ch3Table.Columns[4].ColumnName = Test[0].InstCode + " Output";
+                    Chennal3grid.ItemsSource = ch3Table.AsDataView();
+                }
+                else if (Test[0].InstCode == "RTD")
                 {
                     ch3Table.Columns.Add("S NO", Type.GetType("System.String"));
                     ch3Table.Columns.Add("Tag No", Type.GetType("System.String"));
@@ -894,7 +910,12 @@ namespace Calman
             }
             else if (Val == 3)
             {
-                if (Test[0].InstCode == "RTD")
+                if (ch4Table.Columns.Count > 0)
+                {
+                    ch4Table.Columns[4].ColumnName = Test[0].InstCode + " Output";
+                    Chennal4grid.ItemsSource = ch4Table.AsDataView();
+                }
+                else if (Test[0].InstCode == "RTD")
                 {
                     ch4Table.Columns.Add("S NO", Type.GetType("System.String"));
                     ch4Table.Columns.Add("Tag No", Type.GetType("System.String"));

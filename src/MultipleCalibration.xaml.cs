@@ -1588,6 +1588,7 @@ namespace Calman
             catch (Exception e)
             {
                 SourceSerial.Close();
+                recieved_data = "";
                 MessageBox.Show(e.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
@@ -1756,6 +1757,7 @@ namespace Calman
             catch (Exception e)
             {
                 SourceSerial.Close();
+                recieved_data = "";
                 MessageBox.Show(e.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }

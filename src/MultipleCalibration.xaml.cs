@@ -1254,21 +1254,20 @@ namespace Calman
 
             CalSuccess = false;
 
-            // stabcounter is an absolute deadline measured by DateAndTime.Timer, which counts
-            // seconds since midnight. Runs that cross midnight see Timer wrap back to 0, so a
-            // deadline set just before midnight would not be reached until the next day.
-            stabcounter = DateAndTime.Timer;
-            stabcounter = Timer = DateAndTime.Timer;
+            // stabcounter is an absolute deadline in seconds counted from UTC ticks, so it does
+            // not wrap at midnight as the seconds-since-midnight DateAndTime.Timer did.
+            stabcounter = DateTime.UtcNow.Ticks / 1e7;
+            stabcounter = Timer = DateTime.UtcNow.Ticks / 1e7;
             // "Min's" multiplies the stability entry by 60 and "Sec's" uses it as is. For example,
             // Stab 5 with "Min's" gives a deadline 300 seconds from now. Stab is truncated to a
             // whole number by Convert.ToInt16 (it rounds half to even).
             if (StabSel == "Min's")
             {
-                stabcounter = DateAndTime.Timer + Convert.ToInt16(Stab) * 60;
+                stabcounter = DateTime.UtcNow.Ticks / 1e7 + Convert.ToInt16(Stab) * 60;
             }
             else if (StabSel == "Sec's")
             {
-                stabcounter = DateAndTime.Timer + Convert.ToInt16(Stab);
+                stabcounter = DateTime.UtcNow.Ticks / 1e7 + Convert.ToInt16(Stab);
             }
             do
             {
@@ -1286,11 +1285,11 @@ namespace Calman
 
                     if (StabSel == "Min's")
                     {
-                        stabcounter = DateAndTime.Timer + Convert.ToInt16(Stab) * 60;
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + Convert.ToInt16(Stab) * 60;
                     }
                     else if (StabSel == "Sec's")
                     {
-                        stabcounter = DateAndTime.Timer + Convert.ToInt16(Stab);
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + Convert.ToInt16(Stab);
                     }
                     SetFlag = false;
                 }
@@ -1303,11 +1302,11 @@ namespace Calman
                 }
                 
                 // Timer limits chart updates to about one per second, however fast the loop polls.
-                if (DateAndTime.Timer > Timer)
+                if (DateTime.UtcNow.Ticks / 1e7 > Timer)
                 {
                     UpdateMyDelegatedelegateGraph d3 = new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph);
                     Graph.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d3);
-                    Timer = DateAndTime.Timer + 1;
+                    Timer = DateTime.UtcNow.Ticks / 1e7 + 1;
                 }
 
                 // Once the reading enters the band, the stability deadline is restarted. So the
@@ -1317,11 +1316,11 @@ namespace Calman
                 {
                     if (StabSel == "Min's")
                     {
-                        stabcounter = DateAndTime.Timer + Convert.ToInt16(Stab) * 60;
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + Convert.ToInt16(Stab) * 60;
                     }
                     else if (StabSel == "Sec's")
                     {
-                        stabcounter = DateAndTime.Timer + Convert.ToInt16(Stab);
+                        stabcounter = DateTime.UtcNow.Ticks / 1e7 + Convert.ToInt16(Stab);
                     }
                     // This inner loop leaves either when the deadline passes or as soon as a
                     // reading falls outside the band. Leaving early returns to the outer loop,
@@ -1336,11 +1335,11 @@ namespace Calman
                             Actual_Value();
                         }
                         
-                        if (DateAndTime.Timer > Timer)
+                        if (DateTime.UtcNow.Ticks / 1e7 > Timer)
                         {
                             UpdateMyDelegatedelegateGraph d3 = new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph);
                             Graph.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d3);
-                            Timer = DateAndTime.Timer + 1;
+                            Timer = DateTime.UtcNow.Ticks / 1e7 + 1;
                         }
 
                         if (CalWorker.CancellationPending || StopFlag)
@@ -1348,12 +1347,12 @@ namespace Calman
                             e.Cancel = true;
                             return;
                         }
-                    } while ((DateAndTime.Timer < stabcounter) && ((ReadValue > MinDev) && (ReadValue < MaxDev)));
+                    } while ((DateTime.UtcNow.Ticks / 1e7 < stabcounter) && ((ReadValue > MinDev) && (ReadValue < MaxDev)));
 
                     // Success is set only when the deadline really passed. If the loop was left
                     // because the reading drifted out of the band, CalSuccess stays false and the
                     // same row is tried again.
-                    if (DateAndTime.Timer > stabcounter)
+                    if (DateTime.UtcNow.Ticks / 1e7 > stabcounter)
                     {
                         CalSuccess = true;
                     }

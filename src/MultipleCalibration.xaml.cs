@@ -140,6 +140,8 @@ namespace Calman
             {
                 cb_Master1.Items.Add(Reader["ipTagno"].ToString());
             }
+            Reader.Close();
+            Commands.Dispose();
             cb_master2.Items.Add("ISOSCAN-H");
             CalWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(CalWorker_DoWork);
             CalWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(CalWorker_RunWorkerCompleted);
@@ -230,8 +232,10 @@ namespace Calman
                             Master1.MasterAccuracyScale = MReader.GetValue(5).ToString();
                         }
                     }
+                    MReader.Close();
                 }
             }
+            Reader.Close();
         }
 
         private void Btn_continue_Click(object sender, RoutedEventArgs e)
@@ -325,6 +329,7 @@ namespace Calman
                 {
                     HistNo = 1;
                 }
+                Reader.Close();
                 Commands.Dispose();
 
                 DataRow row = Saveds.Tables["Calpgvg"].NewRow();
@@ -425,6 +430,7 @@ namespace Calman
                 {
                     HistNo = 1;
                 }
+                Reader.Close();
                 Commands.Dispose();
 
                 DataRow row = Saveds.Tables["Calpgvg"].NewRow();
@@ -517,6 +523,7 @@ namespace Calman
                 {
                     HistNo = 1;
                 }
+                Reader.Close();
                 Commands.Dispose();
 
                 DataRow row = Saveds.Tables["Calpgvg"].NewRow();
@@ -609,6 +616,7 @@ namespace Calman
                 {
                     HistNo = 1;
                 }
+                Reader.Close();
                 Commands.Dispose();
 
                 DataRow row = Saveds.Tables["Calpgvg"].NewRow();
@@ -757,6 +765,7 @@ namespace Calman
                     BindGrid(val);
                 }
             }
+            Reader.Close();
         }
 
         /// <summary>
@@ -797,8 +806,10 @@ namespace Calman
                             Master2.MasterAccuracyScale = MReader.GetValue(5).ToString();
                         }
                     }
+                    MReader.Close();
                 }
             }
+            Reader.Close();
             if (cb_master2.Text == "MCS-XV-DT-FH")
             {
                 cb_caltype.SelectedIndex = 1;

@@ -1114,11 +1114,11 @@ namespace Calman
         }
 
         /// <summary>
-        /// StepCount is not reset here, so step numbers added after a Clear carry on from the old
-        /// count.
+        /// StepCount is reset here, so step numbers added after a Clear start from 1 again.
         /// </summary>
         private void btn_Clear_Click(object sender, RoutedEventArgs e)
         {
+            StepCount = 0;
             Set_Values.Clear();
             ch1Table.Rows.Clear();
             ch2Table.Rows.Clear();

@@ -1429,11 +1429,11 @@ namespace Calman
                             ExpectedValueGrid = ExpectedValue;
                         }
                     }
-                    // The error calculation runs on the UI thread through BeginInvoke while this
-                    // thread keeps going. It reads the shared *Grid fields and RunningRow, which
-                    // the next row may overwrite before the queued call runs.
+                    // The error calculation runs on the UI thread through Invoke, so this thread
+                    // waits for it before the next poll overwrites the shared *Grid fields and
+                    // RunningRow.
                     UpdateMyDelegatedelegateGrid d4 = new UpdateMyDelegatedelegateGrid(Error_Calculation);
-                    Chennal1grid.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d4);
+                    Chennal1grid.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, d4);
                     SetFlag = true;
                     CalSuccess = false;
                     CurrentRow++;

@@ -132,12 +132,12 @@ namespace Calman
             else if (Master1.MasterModelNo == "MPC-B+" || Master1.MasterModelNo == "MPC-H+" || Master1.MasterModelNo == "MP Series")
             {
                 // The range blocks are tested top to bottom, and the first one whose bounds hold
-                // wins. Every block has the same lower bound of -1 or 0, so in practice the
-                // smallest upper bound that is not below MasterLvalue selects the block. For
-                // example, a value of 5 fails "<= 2" and lands in the "<= 10" block. For these
-                // models, only MasterLvalue is tested against both bounds. A value above 1000 or
-                // below -1 matches no block and leaves InputResolution unchanged.
-                if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterLvalue) <= 2)
+                // wins. The lower bound is tested on MasterLvalue and the upper bound on
+                // MasterHvalue, so the smallest upper bound that is not below MasterHvalue selects
+                // the block. For example, an Hvalue of 5 fails "<= 2" and lands in the "<= 10"
+                // block. An Hvalue above 1000 or an Lvalue below -1 matches no block and leaves
+                // InputResolution unchanged.
+                if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterHvalue) <= 2)
                 {
                     // For the ranges up to 20, each unit group gets the same format. Resolution
                     // only starts to drop at the 40 range.
@@ -162,7 +162,7 @@ namespace Calman
                         InputResolution = "{0:0}";
                     }
                 }
-                else if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterLvalue) <= 10)
+                else if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterHvalue) <= 10)
                 {
                     if (Test.IPUnit == "bar" || Test.IPUnit == "kg/cm2" || Test.IPUnit == "MPa" || Test.IPUnit == "atm")
                     {
@@ -185,7 +185,7 @@ namespace Calman
                         InputResolution = "{0:0}";
                     }
                 }
-                else if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterLvalue) <= 20)
+                else if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterHvalue) <= 20)
                 {
                     if (Test.IPUnit == "bar" || Test.IPUnit == "kg/cm2" || Test.IPUnit == "MPa" || Test.IPUnit == "atm")
                     {
@@ -208,7 +208,7 @@ namespace Calman
                         InputResolution = "{0:0}";
                     }
                 }
-                else if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterLvalue) <= 40)
+                else if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterHvalue) <= 40)
                 {
                     // From the 40 range upward, MPa keeps four decimals while bar, kg/cm2 and atm
                     // drop to three.
@@ -233,7 +233,7 @@ namespace Calman
                         InputResolution = "{0:0}";
                     }
                 }
-                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterLvalue) <= 70)
+                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterHvalue) <= 70)
                 {
                     if (Test.IPUnit == "MPa")
                     {
@@ -256,7 +256,7 @@ namespace Calman
                         InputResolution = "{0:0}";
                     }
                 }
-                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterLvalue) <= 100)
+                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterHvalue) <= 100)
                 {
                     // From the 100 range upward, MPa and atm share three decimals. bar, kg/cm2,
                     // psi and inHg get two, and every other listed unit is shown as an integer.
@@ -281,7 +281,7 @@ namespace Calman
                         InputResolution = "{0:0}";
                     }
                 }
-                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterLvalue) <= 350)
+                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterHvalue) <= 350)
                 {
                     if (Test.IPUnit == "MPa" || Test.IPUnit == "atm")
                     {
@@ -304,7 +304,7 @@ namespace Calman
                         InputResolution = "{0:0}";
                     }
                 }
-                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterLvalue) <= 700)
+                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterHvalue) <= 700)
                 {
                     if (Test.IPUnit == "MPa" || Test.IPUnit == "atm")
                     {
@@ -327,7 +327,7 @@ namespace Calman
                         InputResolution = "{0:0}";
                     }
                 }
-                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterLvalue) <= 1000)
+                else if (Convert.ToInt32(Master1.MasterLvalue) >= 0 && Convert.ToInt32(Master1.MasterHvalue) <= 1000)
                 {
                     if (Test.IPUnit == "MPa" || Test.IPUnit == "atm")
                     {
@@ -353,7 +353,7 @@ namespace Calman
             }
             else if (Master1.MasterModelNo == "MPC-B" || Master1.MasterModelNo == "MPC-H")
             {
-                // Unlike the "+" models above, these blocks take the lower bound from MasterLvalue
+                // As for the "+" models above, these blocks take the lower bound from MasterLvalue
                 // and the upper bound from MasterHvalue. So the block is chosen by the top of the
                 // range, as long as the bottom is at least -1, or at least 0 from the 70 block on.
                 // For example, an Lvalue of 0 with an Hvalue of 25 skips "<= 2", "<= 10" and "<=
@@ -784,10 +784,10 @@ namespace Calman
                 }
                 else if (Test.InstCode == "ITOP" || Test.InstCode == "VTOP")
                 {
-                    // Only the ITOP and VTOP types look at range and unit. The ranges are tested
-                    // on MasterLvalue alone, for both bounds. A value above 20 or below -1 leaves
-                    // OutputResolution unchanged.
-                    if (Convert.ToInt32(Master2.MasterLvalue) >= -1 && Convert.ToInt32(Master2.MasterLvalue) <= 2)
+                    // Only the ITOP and VTOP types look at range and unit. The lower bound is
+                    // tested on MasterLvalue and the upper bound on MasterHvalue. An Hvalue above
+                    // 20 or an Lvalue below -1 leaves OutputResolution unchanged.
+                    if (Convert.ToInt32(Master2.MasterLvalue) >= -1 && Convert.ToInt32(Master2.MasterHvalue) <= 2)
                     {
                         // The unit comes from Test.OPUnit, the output side, not from Test.IPUnit.
                         // The unit groups and formats are the same as in the input table for the
@@ -815,7 +815,7 @@ namespace Calman
                             OutputResolution = "{0:0}";
                         }
                     }
-                    else if (Convert.ToInt32(Master2.MasterLvalue) >= -1 && Convert.ToInt32(Master2.MasterLvalue) <= 10)
+                    else if (Convert.ToInt32(Master2.MasterLvalue) >= -1 && Convert.ToInt32(Master2.MasterHvalue) <= 10)
                     {
                         if (Test.OPUnit == "bar" || Test.OPUnit == "kg/cm2" || Test.OPUnit == "MPa" || Test.OPUnit == "atm")
                         {
@@ -838,7 +838,7 @@ namespace Calman
                             OutputResolution = "{0:0}";
                         }
                     }
-                    else if (Convert.ToInt32(Master2.MasterLvalue) >= -1 && Convert.ToInt32(Master2.MasterLvalue) <= 20)
+                    else if (Convert.ToInt32(Master2.MasterLvalue) >= -1 && Convert.ToInt32(Master2.MasterHvalue) <= 20)
                     {
                         if (Test.OPUnit == "bar" || Test.OPUnit == "kg/cm2" || Test.OPUnit == "MPa" || Test.OPUnit == "atm")
                         {

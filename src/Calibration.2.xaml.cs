@@ -136,8 +136,6 @@ namespace Calman
                         {
                             Commands = new OleDbCommand("Select * from SourceRange where ipTagno=?", Con);
                             Commands.Parameters.AddWithValue("?", Test.Ipmtagno);
-                            // The reader is not closed here. Another ExecuteReader on the same
-                            // connection can fail while it stays open, depending on the provider.
                             MReader = Commands.ExecuteReader();
                             while (MReader.Read())
                             {
@@ -147,6 +145,7 @@ namespace Calman
                                 Master1.MasterAccuracy = float.Parse(MReader.GetValue(4).ToString());
                                 Master1.MasterAccuracyScale = (MReader.GetValue(5).ToString());
                             }
+                            MReader.Close();
                         }
                         else
                         {
@@ -164,6 +163,7 @@ namespace Calman
                                     Master1.MasterAccuracyScale = (MReader.GetValue(5).ToString());
                                 }
                             }
+                            MReader.Close();
 
                         }
 
@@ -219,6 +219,7 @@ namespace Calman
                                     Master2.MasterAccuracyScale = (MReader.GetValue(5).ToString());
                                 }
                             }
+                            MReader.Close();
 
 
                         }

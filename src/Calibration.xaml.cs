@@ -430,9 +430,9 @@ namespace Calman
         /// <summary>
         /// Computes the next due date from today and the instrument's period setting. It then
         /// writes both the due date and today's calibration date to CalInstrumentDetails. For a
-        /// yearly or monthly period, one day is taken off so the interval ends the day before the
-        /// same date. For example, a 1-month period started on the 10th is due on the 9th of the
-        /// next month.
+        /// yearly, monthly or daily period, one day is taken off so the interval ends the day
+        /// before the same date. For example, a 1-month period started on the 10th is due on the
+        /// 9th of the next month.
         /// </summary>
         public string NextCalibrationDateCalculation()
         {
@@ -452,7 +452,7 @@ namespace Calman
             }
             else if (Test.CalPeriod == "Day(s)")
             {
-                NextCal = NextCal.AddDays(Convert.ToInt16(Test.PeriodValues) - 1);
+                NextCal = NextCal.AddDays(Convert.ToInt16(Test.PeriodValues));
                 NextCal = NextCal.AddDays(-1);
             }
             else

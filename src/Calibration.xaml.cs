@@ -289,10 +289,10 @@ namespace Calman
             {
                 if (cb_setpoint.Text == "AUTOMATIC")
                 {
-                    // AUTOMATIC needs both a step count and an order before it can be saved.
-                    // Otherwise nothing is written, the window stays in edit mode, and only a
-                    // warning is shown.
-                    if (txt_setpoint.Text != "" && cb_order.Text != "")
+                    // AUTOMATIC needs both a whole-number step count and an order before it can
+                    // be saved. Otherwise nothing is written, the window stays in edit mode, and
+                    // only a warning is shown.
+                    if (txt_setpoint.Text != "" && int.TryParse(txt_setpoint.Text, out _) && cb_order.Text != "")
                     {
                         OleDbCommand cmd = new OleDbCommand();
                         if (Con.State != ConnectionState.Open) Con.Open();
@@ -311,9 +311,7 @@ namespace Calman
 
                         if (txt_setpoint.Text != "")
                         {
-                            // Convert.ToInt32 throws FormatException on non-numeric text. The
-                            // UPDATE above has already run by then, so the database can hold a
-                            // value that Test never receives.
+                            // The step count was checked as a whole number before the UPDATE.
                             Test.NoOfPonits = Convert.ToInt32(txt_setpoint.Text);
                         }
 

@@ -273,9 +273,7 @@ namespace Calman
                     txt_setpoint.IsEnabled = false;
                 }
 
-                // This assignment sets both the button's tooltip and the window's own ToolTip to
-                // the same text.
-                btn_editselection.ToolTip = ToolTip = "Clik Here To Save the Set Point selection";
+                btn_editselection.ToolTip = "Clik Here To Save the Set Point selection";
 
                 BitmapImage myBitmapImage = new BitmapImage();
                 myBitmapImage.BeginInit();
@@ -379,7 +377,7 @@ namespace Calman
                     }
                 }
 
-                btn_editselection.ToolTip = ToolTip = "Clik Here To Edit the Set Point selection";
+                btn_editselection.ToolTip = "Clik Here To Edit the Set Point selection";
 
                 BitmapImage myBitmapImage = new BitmapImage();
                 myBitmapImage.BeginInit();

@@ -491,8 +491,7 @@ namespace Calman
             if (rrr.HasRows)
             {
                 // HistNo is the number of earlier reports for this tag plus one. For example,
-                // three existing rows give 4, and no rows give 1. The reader is not closed here,
-                // only its command is disposed.
+                // three existing rows give 4, and no rows give 1.
                 HistNo = 0;
                 while (rrr.Read())
                 {
@@ -504,6 +503,7 @@ namespace Calman
             {
                 HistNo = 1;
             }
+            rrr.Close();
             cmd.Dispose();
 
             //Calpgvg is the name of the "Calibration Report" Table

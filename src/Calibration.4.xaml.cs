@@ -102,11 +102,9 @@ namespace Calman
 
             if (Set.Answer != "" && Set.Answer != null)
             {
-                val = Convert.ToDouble(Set.Answer);
-
                 // Both ends of the range are inclusive. For example, with LoCal 0 and HiCal 100,
-                // both 0 and 100 are accepted.
-                if (val >= this.Test.LoCal && val <= this.Test.HiCal)
+                // both 0 and 100 are accepted. Text that is not a number gets the same warning.
+                if (double.TryParse(Set.Answer, out val) && val >= this.Test.LoCal && val <= this.Test.HiCal)
                 {
                     //counting values in setv
                     ADD(String.Format(InputResolution, val));

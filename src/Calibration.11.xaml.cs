@@ -60,11 +60,9 @@ namespace Calman
                     }
                     if (Test.AccScale == "% of FS")
                     {
-                        // Here the span is truncated to whole numbers by Convert.ToInt16, which
-                        // throws OverflowException outside -32768..32767; the other branches use
-                        // Int64. For Hiop 100, Loop 0 and Accuracy 0.5 the band is 100 * 0.5 / 100
-                        // = 0.5.
-                        Accuracy = (Convert.ToInt16(Test.Hiop) - Convert.ToInt16(Test.Loop)) * Convert.ToDouble(Test.Accuracy) / 100;
+                        // The span is taken from the real range ends. For Hiop 100, Loop 0 and
+                        // Accuracy 0.5 the band is 100 * 0.5 / 100 = 0.5.
+                        Accuracy = (Test.Hiop - Test.Loop) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
@@ -105,10 +103,8 @@ namespace Calman
                     }
                     if (Test.AccScale == "% of FS")
                     {
-                        // Convert.ToInt64 rounds each range end to the nearest integer, using
-                        // banker's rounding, before subtracting. Hiop 10.5 and Loop 0 give a span
-                        // of 10, not 10.5.
-                        Accuracy = (Convert.ToInt64(Test.Hiop) - Convert.ToInt64(Test.Loop)) * Convert.ToDouble(Test.Accuracy) / 100;
+                        // Hiop 10.5 and Loop 0 give a span of 10.5.
+                        Accuracy = (Test.Hiop - Test.Loop) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
@@ -142,7 +138,7 @@ namespace Calman
                     }
                     if (Test.AccScale == "% of FS")
                     {
-                        Accuracy = (Convert.ToInt64(Test.Hiop) - Convert.ToInt64(Test.Loop)) * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = (Test.Hiop - Test.Loop) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
@@ -181,7 +177,7 @@ namespace Calman
                     }
                     if (Test.AccScale == "% of FS")
                     {
-                        Accuracy = (Convert.ToInt64(Test.Hiop) - Convert.ToInt64(Test.Loop)) * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = (Test.Hiop - Test.Loop) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
@@ -217,7 +213,7 @@ namespace Calman
                     }
                     if (Test.AccScale == "% of FS")
                     {
-                        Accuracy = (Convert.ToInt64(Test.Hiop) - Convert.ToInt64(Test.Loop)) * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = (Test.Hiop - Test.Loop) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
@@ -276,7 +272,7 @@ namespace Calman
                     }
                     if (Test.AccScale == "% of FS")
                     {
-                        Accuracy = (Convert.ToInt64(Test.Hiop) - Convert.ToInt64(Test.Loop)) * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = (Test.Hiop - Test.Loop) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
@@ -312,7 +308,7 @@ namespace Calman
                     }
                     if (Test.AccScale == "% of FS")
                     {
-                        Accuracy = (Convert.ToInt64(Test.Hiop) - Convert.ToInt64(Test.Loop)) * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = (Test.Hiop - Test.Loop) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
@@ -346,7 +342,7 @@ namespace Calman
                     }
                     if (Test.AccScale == "% of FS")
                     {
-                        Accuracy = (Convert.ToInt64(Test.Hiop) - Convert.ToInt64(Test.Loop)) * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = (Test.Hiop - Test.Loop) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {

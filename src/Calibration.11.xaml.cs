@@ -66,9 +66,9 @@ namespace Calman
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
-                        // A reading-based band scales with the measured value, so a negative
-                        // reading gives a negative band and the PASS test below can never hold.
-                        Accuracy = ActualValueGrid * Convert.ToDouble(Test.Accuracy) / 100;
+                        // A reading-based band scales with the size of the measured value, so a
+                        // negative reading still gives a positive band.
+                        Accuracy = Math.Abs(ActualValueGrid) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else
                     {
@@ -108,7 +108,7 @@ namespace Calman
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
-                        Accuracy = ActualValueGrid * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = Math.Abs(ActualValueGrid) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else
                     {
@@ -142,7 +142,7 @@ namespace Calman
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
-                        Accuracy = ActualValueGrid * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = Math.Abs(ActualValueGrid) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else
                     {
@@ -181,7 +181,7 @@ namespace Calman
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
-                        Accuracy = ActualValueGrid * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = Math.Abs(ActualValueGrid) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else
                     {
@@ -217,7 +217,7 @@ namespace Calman
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
-                        Accuracy = ActualValueGrid * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = Math.Abs(ActualValueGrid) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else
                     {
@@ -276,7 +276,7 @@ namespace Calman
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
-                        Accuracy = ActualValueGrid * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = Math.Abs(ActualValueGrid) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else
                     {
@@ -312,7 +312,7 @@ namespace Calman
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
-                        Accuracy = ActualValueGrid * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = Math.Abs(ActualValueGrid) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else
                     {
@@ -346,7 +346,7 @@ namespace Calman
                     }
                     else if (Test.AccScale == "% OF RDG")
                     {
-                        Accuracy = ActualValueGrid * Convert.ToDouble(Test.Accuracy) / 100;
+                        Accuracy = Math.Abs(ActualValueGrid) * Convert.ToDouble(Test.Accuracy) / 100;
                     }
                     else
                     {

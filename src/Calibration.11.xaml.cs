@@ -234,6 +234,7 @@ namespace Calman
                     Cmd.CommandText = "update [Calibration] Set [Actual Value]='" + String.Format(InputResolution, ReadValueGrid) + "',[Actual Output]='" + String.Format(OutputResolution, ActualValueGrid) + "',[Expected Output]='" + String.Format(OutputResolution, ExpectedValueGrid) + "',[Error]='" + String.Format("{0:0.00}", Error) + "',[Remarks]='" + Remarks + "' where  [S NO]=" + CurrentRow + " and [Tag No]=? and [Set Value]='" + String.Format(InputResolution, SetValueGrid) + "'";
                     Cmd.ExecuteNonQuery();
                 }
+                Cmd.Dispose();
                 // Rebinding only after the update lets the grid show the row just written. If an
                 // exception is thrown the rebind is skipped and the message box shows the full
                 // exception text.
@@ -363,6 +364,7 @@ namespace Calman
                     Cmd.CommandText = "update [Calibration_Bc] Set [Actual Value]='" + String.Format(InputResolution, ReadValueGrid) + "',[Actual Output]='" + String.Format(OutputResolution, ActualValueGrid) + "',[Expected Output]='" + String.Format(OutputResolution, ExpectedValueGrid) + "',[Error]='" + String.Format("{0:0.00}", Error) + "',[Remarks]='" + Remarks + "' where  [S NO]=" + CurrentRow + " and [Tag No]=? and [Set Value]='" + String.Format(InputResolution, SetValueGrid) + "'";
                     Cmd.ExecuteNonQuery();
                 }
+                Cmd.Dispose();
                 BindGrid();
             }
             catch (Exception Err)

@@ -24,9 +24,9 @@ namespace Calman
     {
         /// <summary>
         /// Builds the set-point rows for the current tag from the range in Test and writes them to
-        /// [Calibration] (after grid) and [Calibration_Bc] (before grid). Rows are appended, not
-        /// replaced, so callers clear the tables first. At the end SetV is rebuilt from what the
-        /// grid shows.
+        /// [Calibration] (after grid) and, except for RTD and TC, [Calibration_Bc] (before grid).
+        /// Rows are appended, not replaced, so callers clear the tables first. At the end SetV is
+        /// rebuilt from what the grid shows.
         /// </summary>
         private void AssignSetPointsAF()
         {
@@ -83,7 +83,7 @@ namespace Calman
                         point = point + step;
                     }
 
-                    if (Test.InstCode != "RTD" || Test.InstCode != "TC")
+                    if (Test.InstCode != "RTD" && Test.InstCode != "TC")
                     {
                         // The start value and step are reset because the loop above has moved
                         // point past HiCal.
@@ -137,7 +137,7 @@ namespace Calman
                         point = point - step;
                     }
                     
-                    if (Test.InstCode != "RTD" || Test.InstCode != "TC")
+                    if (Test.InstCode != "RTD" && Test.InstCode != "TC")
                     {
                         pointop = Test.Loop;
                         step = (end_val - start_val) / (i - 1);
@@ -212,7 +212,7 @@ namespace Calman
                         point = point - step;
                     }
 
-                    if (Test.InstCode != "RTD" || Test.InstCode != "TC")
+                    if (Test.InstCode != "RTD" && Test.InstCode != "TC")
                     {
                         point = Test.LoCal;
                         pointop = Test.Loop;

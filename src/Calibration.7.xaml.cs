@@ -700,7 +700,7 @@ namespace Calman
         /// <summary>
         /// Writes the manually entered SetV values as rows, in the dictionary's enumeration order.
         /// It stops at the first null value, so later entries are never written. RTD and TC get
-        /// only before rows. Other types get the same values in both tables.
+        /// only after rows. Other types get the same values in both tables.
         /// </summary>
         public void AssignValueManuel()
         {
@@ -717,7 +717,7 @@ namespace Calman
                         Con.Open();
                      }
                      cmd.Connection = Con;
-                     cmd.CommandText = "insert into [Calibration_Bc] ([S NO] ,[Tag No] ,[Set Value]) values (?, ?, ?)";
+                     cmd.CommandText = "insert into [Calibration] ([S NO] ,[Tag No] ,[Set Value]) values (?, ?, ?)";
                      // One command is reused for every row, so the old parameters must be cleared.
                      // Otherwise the parameter list grows and the placeholders no longer line up.
                      cmd.Parameters.Clear();

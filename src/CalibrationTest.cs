@@ -26,8 +26,7 @@ namespace Calman
         public string IPUnit { get; set; }
         public double Loop { get; set; }
         /// <summary>
-        /// Together with Loop, this sets the span for full-scale accuracy. The doubles are rounded
-        /// to whole numbers before the span is taken.
+        /// Together with Loop, this sets the span for full-scale accuracy.
         /// </summary>
         public double Hiop { get; set; }
         public string OPUnit { get; set; }

@@ -254,9 +254,9 @@ namespace Calman
 
         /// <summary>
         /// The due date is the interval added to today, minus one day. For example, 1 Year(s) from
-        /// 15/03 gives 14/03 of the next year. For Day(s), a further day is taken off, so 30 Day(s)
-        /// from 1/06 gives 29/06. An unknown period leaves today's date. The database gets the
-        /// local-format string, and the caller gets dd/MM/yyyy.
+        /// 15/03 gives 14/03 of the next year, and 30 Day(s) from 1/06 gives 30/06. An unknown
+        /// period leaves today's date. The database gets the local-format string, and the caller
+        /// gets dd/MM/yyyy.
         /// </summary>
         public string NextCalibrationDateCalculation(int loc, string Tag_no)
         {
@@ -275,7 +275,7 @@ namespace Calman
             }
             else if (Test[loc].CalPeriod == "Day(s)")
             {
-                NextDate = NextDate.AddDays(Convert.ToInt16(Test[loc].PeriodValues) - 1);
+                NextDate = NextDate.AddDays(Convert.ToInt16(Test[loc].PeriodValues));
                 NextDate = NextDate.AddDays(-1);
             }
             else
@@ -2040,8 +2040,9 @@ namespace Calman
                         ErrorGrid = 0;
                     }
                     // "% of FS" takes accuracy as a percentage of the output span. For example,
-                    // Loop 0, Hiop 400 and accuracy 0.5 give ±2. "% OF RDG" scales by the sensor
-                    // value. Any other scale uses the accuracy figure as an absolute tolerance.
+                    // Loop 0, Hiop 400 and accuracy 0.5 give ±2. "% OF RDG" scales by the size of
+                    // the sensor value, so a sub-zero reading still gets a positive band. Any other
+                    // scale uses the accuracy figure as an absolute tolerance.
                     // The two scale strings differ in letter case and must match the stored text
                     // exactly.
                     if (Test[0].AccScale == "% of FS")
@@ -2050,7 +2051,7 @@ namespace Calman
                     }
                     else if (Test[0].AccScale == "% OF RDG")
                     {
-                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Actual1ValueGrid) / 100;
+                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Math.Abs(Actual1ValueGrid)) / 100;
                     }
                     else
                     {
@@ -2093,7 +2094,7 @@ namespace Calman
                     }
                     else if (Test[0].AccScale == "% OF RDG")
                     {
-                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Actual1ValueGrid) / 100;
+                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Math.Abs(Actual1ValueGrid)) / 100;
                     }
                     else
                     {
@@ -2135,7 +2136,7 @@ namespace Calman
                     }
                     else if (Test[0].AccScale == "% OF RDG")
                     {
-                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Actual2ValueGrid) / 100;
+                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Math.Abs(Actual2ValueGrid)) / 100;
                     }
                     else
                     {
@@ -2174,7 +2175,7 @@ namespace Calman
                     }
                     else if (Test[0].AccScale == "% OF RDG")
                     {
-                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Actual2ValueGrid) / 100;
+                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Math.Abs(Actual2ValueGrid)) / 100;
                     }
                     else
                     {
@@ -2216,7 +2217,7 @@ namespace Calman
                     }
                     else if (Test[0].AccScale == "% OF RDG")
                     {
-                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Actual3ValueGrid) / 100;
+                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Math.Abs(Actual3ValueGrid)) / 100;
                     }
                     else
                     {
@@ -2255,7 +2256,7 @@ namespace Calman
                     }
                     else if (Test[0].AccScale == "% OF RDG")
                     {
-                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Actual3ValueGrid) / 100;
+                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Math.Abs(Actual3ValueGrid)) / 100;
                     }
                     else
                     {
@@ -2297,7 +2298,7 @@ namespace Calman
                     }
                     else if (Test[0].AccScale == "% OF RDG")
                     {
-                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Actual4ValueGrid) / 100;
+                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Math.Abs(Actual4ValueGrid)) / 100;
                     }
                     else
                     {
@@ -2336,7 +2337,7 @@ namespace Calman
                     }
                     else if (Test[0].AccScale == "% OF RDG")
                     {
-                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Actual4ValueGrid) / 100;
+                        Accuracy = (Convert.ToDouble(Test[0].Accuracy) * Math.Abs(Actual4ValueGrid)) / 100;
                     }
                     else
                     {

@@ -231,13 +231,13 @@ namespace Calman
                                 else if (Test.SenseType == "PT 200")
                                 {
                                     Thread.Sleep(1000);
-                                    this.SourceInitializeCommand(this.MetcalObj.Pt100);
+                                    this.SourceInitializeCommand(this.MetcalObj.Pt200);
                                     Thread.Sleep(1000);
                                 }
                                 else if (Test.SenseType == "PT 1000")
                                 {
                                     Thread.Sleep(1000);
-                                    this.SourceInitializeCommand(this.MetcalObj.Pt100);
+                                    this.SourceInitializeCommand(this.MetcalObj.Pt1000);
                                     Thread.Sleep(1000);
                                 }
 

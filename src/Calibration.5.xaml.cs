@@ -796,11 +796,10 @@ namespace Calman
                         {
                                 
                                 // Menu2 is sent for every unit in this list. Only some of the
-                                // listed units (mbar, bar, atm, kg/cm2, mH2o, inHg, ftH2o, Kpa,
+                                // listed units (mbar, bar, atm, kg/cm2, mH2o, psi, inHg, ftH2o, Kpa,
                                 // inH2o, mmHg, cmH2o, mmH2o, Pa) have a unit command below. Units
                                 // such as "torr" or "Hpa" get Menu2 and the zero prompt but no
-                                // unit selection. "psi" has a branch below, but it is not in this
-                                // list, so it is never reached.
+                                // unit selection.
                                 if (Test.OPUnit == "bar" ||
                                   Test.OPUnit == "mbar" ||
                                   Test.OPUnit == "atm" ||
@@ -810,6 +809,7 @@ namespace Calman
                                   Test.OPUnit == "Mpa" ||
                                   Test.OPUnit == "kg/cm2" ||
                                   Test.OPUnit == "kg/m2" ||
+                                  Test.OPUnit == "psi" ||
                                   Test.OPUnit == "mmHg" ||
                                   Test.OPUnit == "cmHg" ||
                                   Test.OPUnit == "mHg" ||

@@ -64,7 +64,7 @@ namespace Calman
                     else if (Test.IPUnit == "inH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitinh20); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "mmHg") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmmhg); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "cmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitcmh20); System.Threading.Thread.Sleep(750); }
-                    else if (Test.IPUnit == "mmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmh20); System.Threading.Thread.Sleep(750); }
+                    else if (Test.IPUnit == "mmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmmh20); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "Pa") { SourceInitializeCommand(PresysObj.ConfigurePressUnitpa); System.Threading.Thread.Sleep(750); }
                 }
 
@@ -122,7 +122,7 @@ namespace Calman
                     else if (Test.IPUnit == "inH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitinh20); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "mmHg") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmmhg); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "cmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitcmh20); System.Threading.Thread.Sleep(750); }
-                    else if (Test.IPUnit == "mmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmh20); System.Threading.Thread.Sleep(750); }
+                    else if (Test.IPUnit == "mmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmmh20); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "Pa") { SourceInitializeCommand(PresysObj.ConfigurePressUnitpa); System.Threading.Thread.Sleep(750); }
                     
                 }
@@ -159,7 +159,7 @@ namespace Calman
                     else if (Test.IPUnit == "inH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitinh20); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "mmHg") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmmhg); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "cmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitcmh20); System.Threading.Thread.Sleep(750); }
-                    else if (Test.IPUnit == "mmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmh20); System.Threading.Thread.Sleep(750); }
+                    else if (Test.IPUnit == "mmH2o") { SourceInitializeCommand(PresysObj.ConfigurePressUnitmmh20); System.Threading.Thread.Sleep(750); }
                     else if (Test.IPUnit == "Pa") { SourceInitializeCommand(PresysObj.ConfigurePressUnitpa); System.Threading.Thread.Sleep(750); }
 
                 }

@@ -557,13 +557,15 @@ namespace Calman
         /// </summary>
         private void SourceInitializeCommand(string data)
         {
+            int count = 0;
             if (!SourceSerial.IsOpen)
                 SourceSerial.Open();
 
             try
             {
                 // The command is sent again on every pass until some bytes are waiting to be read.
-                // Only the METCAL 40+ check below leaves the loop without a reply.
+                // The METCAL 40+ check below leaves the loop without a reply, and after ten resends
+                // with no reply the loop gives up with recieved_data empty.
                 while (true)
                 {
                     // MPC and METCAL sources take the whole string in one write, followed by a 1 s
@@ -606,6 +608,12 @@ namespace Calman
                         recieved_data = System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length);
                         break;
                     }
+                    if (count == 10)
+                    {
+                        recieved_data = "";
+                        break;
+                    }
+                    count++;
 
                 }
                 SourceSerial.Close();

@@ -492,13 +492,14 @@ namespace Calman
                 }
                 else if (MeasuerCode == "MPC")
                 {
-                    // MPC resends the command after every 1000 empty polls and never gives up on
-                    // its own. Because count is not reset, the resend loop becomes unbounded once
-                    // the limit is passed, and it only exits when more than length bytes arrive.
+                    // MPC resends the command after every 1000 empty polls, and gives up with
+                    // recieved_data empty after ten resends with no more than length bytes.
                     bool resend;
+                    int resends = 0;
                     do
                     {
                         resend = false;
+                        count = 0;
                         MeasureSerial.WriteLine(data);
                         Thread.Sleep(2000);
                         while (MeasureSerial.BytesToRead <= length)
@@ -506,7 +507,7 @@ namespace Calman
                             if (count == 1000)
                             {
                                 recieved_data = "";
-                                resend = true;
+                                resend = resends++ < 10;
                                 break;
                             }
                             count++;

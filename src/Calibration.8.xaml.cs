@@ -308,14 +308,17 @@ namespace Calman
         }
 
 
-        /// <summary>
-        /// With no try/catch, a null selection or a non-numeric set point throws out of this
-        /// handler.
-        /// </summary>
         private void af_datagrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            dataRow = (DataRowView)af_datagrid.SelectedItem;
-            SetValueGrid = Convert.ToDouble(String.Format(InputResolution, dataRow.Row.ItemArray[2].ToString()));
+            try
+            {
+                dataRow = (DataRowView)af_datagrid.SelectedItem;
+                SetValueGrid = Convert.ToDouble(String.Format(InputResolution, dataRow.Row.ItemArray[2].ToString()));
+            }
+            catch (Exception t)
+            {
+                MessageBox.Show(t.ToString(), "AF grid Double click");
+            }
 
         }
 

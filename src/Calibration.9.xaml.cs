@@ -689,6 +689,7 @@ namespace Calman
             catch (Exception ex)
             {
                 SourceSerial.Close();
+                recieved_data = "";
                 MessageBox.Show(ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }

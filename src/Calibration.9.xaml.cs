@@ -817,6 +817,7 @@ namespace Calman
         public string WriteHoldingRegisters(ushort startAddress, UInt32 SetVal)
         {
             string status = "1";
+            int timeout = 0;
             if (!SourceSerial.IsOpen)
             {
                 SourceSerial.Open();
@@ -826,11 +827,15 @@ namespace Calman
                 byte[] msg = WriteHoldingRegistersMsg(slaveAddress, startAddress, 6, SetVal);
                 SourceSerial.Write(msg, 0, msg.Length);
                 
-                // Spins until at least seven reply bytes are buffered. There is no timeout, so a
-                // silent device blocks this thread.
+                // Spins until at least seven reply bytes are buffered, or gives up after 100000
+                // passes as Source_Set_Command does.
                 while (SourceSerial.BytesToRead < 7)
                 {
-
+                    if (timeout == 100000)
+                    {
+                        break;
+                    }
+                    timeout++;
                 }
                 if (SourceSerial.BytesToRead >= 5)
                 {
@@ -925,11 +930,12 @@ namespace Calman
 
         /// <summary>
         /// Reads registers with function 3 and returns the first 16-bit word as a double. It
-        /// returns 1 if fewer than five bytes end up buffered. The port is closed at the end.
+        /// returns 1 if fewer than seven bytes end up buffered. The port is closed at the end.
         /// </summary>
         public double ReadHoldingRegisters(ushort startAddress, UInt32 numberOfPoints)
         {
             double outputvalue = 1;
+            int timeout = 0;
             if (!SourceSerial.IsOpen)
             {
                 SourceSerial.Open();
@@ -947,11 +953,15 @@ namespace Calman
                 
                 while (SourceSerial.BytesToRead < 7)
                 {
-
+                    if (timeout == 100000)
+                    {
+                        break;
+                    }
+                    timeout++;
                 }
 
                 
-                if (SourceSerial.BytesToRead >= 5)
+                if (SourceSerial.BytesToRead >= 7)
                 {
                     
                     byte[] data = new byte[SourceSerial.BytesToRead];

@@ -484,60 +484,64 @@ namespace Calman
                     int a = data.IndexOf(';');
                     int b = Convert.ToInt32(data.Substring(l + 1, a - 1 - l));
                     data = data.Substring(0, l);
-                    // The exponent only picks a branch and is never applied as a power of ten.
-                    // Only -2 multiplies the mantissa by 10. Exponents outside -5 to 5, and 0,
-                    // leave ActualValue unchanged.
+                    // Each branch applies the exponent as a power of ten. The meter replies in A, so
+                    // for an mA output the value is scaled by a further 10^3: "1.2e-2;" gives 12 mA.
+                    double scale = Math.Pow(10, Test.OPUnit == "mA" ? b + 3 : b);
                     if (b == -5)
                     {
-                        ActualValue = Convert.ToDouble(data);
+                        ActualValue = Convert.ToDouble(data) * scale;
                         
                     }
                     else if (b == -4)
                     {
-                        ActualValue = Convert.ToDouble(data);
+                        ActualValue = Convert.ToDouble(data) * scale;
 
                     }
                     else if (b == -3)
                     {
-                        ActualValue= Convert.ToDouble(data)  ;
+                        ActualValue = Convert.ToDouble(data) * scale;
 
                     }
                     else if (b == -2)
                     {
-                        ActualValue = Convert.ToDouble(data)*10;
+                        ActualValue = Convert.ToDouble(data) * scale;
                         
 
                     }
                     else if (b == -1)
                     {
-                        ActualValue = Convert.ToDouble(data);
+                        ActualValue = Convert.ToDouble(data) * scale;
                         
 
                     }
+                    else if (b == 0)
+                    {
+                        ActualValue = Convert.ToDouble(data) * scale;
+                    }
                     else if (b == 1)
                     {
-                        ActualValue = Convert.ToDouble(data);
+                        ActualValue = Convert.ToDouble(data) * scale;
 
                     }
                     else if (b == 2)
                     {
-                        ActualValue = Convert.ToDouble(data);
+                        ActualValue = Convert.ToDouble(data) * scale;
                       
                     }
                     else if (b == 3)
                     {
-                        ActualValue = Convert.ToDouble(data);
+                        ActualValue = Convert.ToDouble(data) * scale;
                         
 
                     }
                     else if (b == 4)
                     {
-                        ActualValue = Convert.ToDouble(data);
+                        ActualValue = Convert.ToDouble(data) * scale;
                        
                     }
                     else if (b == 5)
                     {
-                        ActualValue = Convert.ToDouble(data);
+                        ActualValue = Convert.ToDouble(data) * scale;
                         
                     }
                     UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);

@@ -440,6 +440,7 @@ namespace Calman
             catch (Exception t)
             {
                 SourceSerial.Close();
+                recieved_data = "";
                 MessageBox.Show(t.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
@@ -580,6 +581,7 @@ namespace Calman
             catch (Exception t)
             {
                 MeasureSerial.Close();
+                recieved_data = "";
                 MessageBox.Show(t.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 

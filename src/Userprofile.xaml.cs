@@ -115,6 +115,7 @@ namespace Calman
 
             DataRowView dr = (DataRowView)userDetails.SelectedItem;
             if (dr == null) return;
+            if (btn_save.IsEnabled) return;   // an add or edit is open: Save must keep its user and boxes
             txt_useid.Text = dr[0].ToString();
             txt_username.Text = dr[1].ToString();
             row = userDetails.SelectedIndex;

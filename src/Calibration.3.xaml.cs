@@ -135,8 +135,8 @@ namespace Calman
                 // wins. The lower bound is tested on MasterLvalue and the upper bound on
                 // MasterHvalue, so the smallest upper bound that is not below MasterHvalue selects
                 // the block. For example, an Hvalue of 5 fails "<= 2" and lands in the "<= 10"
-                // block. An Hvalue above 1000 or an Lvalue below -1 matches no block and leaves
-                // InputResolution unchanged.
+                // block. An Hvalue above 1000, an Lvalue below -1, or an Lvalue of -1 with an
+                // Hvalue above 40 matches no block and leaves InputResolution unchanged.
                 if (Convert.ToInt32(Master1.MasterLvalue) >= -1 && Convert.ToInt32(Master1.MasterHvalue) <= 2)
                 {
                     // For the ranges up to 20, each unit group gets the same format. Resolution

@@ -825,7 +825,7 @@ namespace Calman
         /// The column for the sensor output is named "RTD Output" or "TC Output", and
         /// Error_Calculation writes to that exact name. Every channel is decided by Test[0]'s code.
         /// If a tag is picked again, the columns are kept with their rows and only the output
-        /// column is renamed.
+        /// column is renamed (for sensor 1, in every channel's table).
         /// </summary>
         private void BindGrid(int Val)
         {
@@ -833,8 +833,13 @@ namespace Calman
             {
                 if (ch1Table.Columns.Count > 0)
                 {
+                    // Every channel's output column is named by sensor 1's type, so the other
+                    // channels' tables are renamed with it.
                     ch1Table.Columns[4].ColumnName = Test[0].InstCode + " Output";
                     Chennal1grid.ItemsSource = ch1Table.AsDataView();
+                    if (ch2Table.Columns.Count > 0) { ch2Table.Columns[4].ColumnName = Test[0].InstCode + " Output"; Chennal2grid.ItemsSource = ch2Table.AsDataView(); }
+                    if (ch3Table.Columns.Count > 0) { ch3Table.Columns[4].ColumnName = Test[0].InstCode + " Output"; Chennal3grid.ItemsSource = ch3Table.AsDataView(); }
+                    if (ch4Table.Columns.Count > 0) { ch4Table.Columns[4].ColumnName = Test[0].InstCode + " Output"; Chennal4grid.ItemsSource = ch4Table.AsDataView(); }
                 }
                 else if (Test[0].InstCode == "RTD")
                 {
@@ -987,17 +992,15 @@ namespace Calman
 
         /// <summary>
         /// Adds one set point to every channel that has a tag. A channel with no tag gets no row,
-        /// which can leave the tables with different lengths. Non-numeric input makes
-        /// Convert.ToDecimal throw.
+        /// which can leave the tables with different lengths. Non-numeric input adds nothing.
         /// </summary>
         private void btn_Add_Click(object sender, RoutedEventArgs e)
         {
             decimal setval;
             InputDialog IDialog = new InputDialog();
             IDialog.ShowDialog();
-            if (IDialog.Answer != "" && IDialog.Answer != null)
+            if (IDialog.Answer != "" && IDialog.Answer != null && decimal.TryParse(IDialog.Answer, out setval))
             {
-                setval = Convert.ToDecimal(IDialog.Answer);
                 Set_Values.Add(setval.ToString());
                 if (cb_Tagno1.Text != "")
                 {
@@ -2413,6 +2416,9 @@ namespace Calman
                 // The arguments are slave 1, the mapped channel, function code 3, and a count of
                 // one register.
                 byte[] ReadSerialPackets = ReadHoldingRegistersActMsg(slaveAddress, ChannelNo, 3, 1);
+                // A reply left over from a read that gave up is dropped, so it is not taken as
+                // this channel's reply.
+                MeasureSerial.DiscardInBuffer();
                 MeasureSerial.Write(ReadSerialPackets, 0, ReadSerialPackets.Length);
                 // This loop waits for at least 7 bytes. It gives up after the same busy count as
                 // the other serial reads, or as soon as Stop is pressed, and then the reply is not

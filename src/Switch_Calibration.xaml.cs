@@ -387,12 +387,12 @@ namespace Calman
                 // For Year(s) and Month(s), the period is added and then one day is taken off. A
                 // one-year period from the 10th of a month gives the 9th of that month the next
                 // year.
-                NexDate = NexDate.AddYears((int)Convert.ToInt16(this.Test.PeriodValues));
+                NexDate = NexDate.AddYears(Convert.ToInt16(this.Test.PeriodValues));
                 NexDate = NexDate.AddDays(-1);
             }
             else if (this.Test.CalPeriod == "Month(s)")
             {
-                NexDate = NexDate.AddMonths((int)Convert.ToInt16(this.Test.PeriodValues));
+                NexDate = NexDate.AddMonths(Convert.ToInt16(this.Test.PeriodValues));
                 NexDate = NexDate.AddDays(-1);
             }
             else if (this.Test.CalPeriod == "Day(s)")

@@ -281,7 +281,6 @@ namespace Calman
 
             dr.Close();
             command.Dispose();
-            MessageBoxResult res;
             DataRow dr1 = this.Saveds.Tables["Press_Switch"].NewRow();
             dr1["tagno"] = this.txt_tagno.Text;
             dr1["InstDescription"] = this.Test.InsDesp;
@@ -344,7 +343,7 @@ namespace Calman
             // Update inserts only the newly added row, because rows that came from Fill are
             // unchanged.
             this.Saveda.Update(this.Saveds, "Press_Switch");
-            res = MessageBox.Show("Record Saved", "Calman", MessageBoxButton.OK, MessageBoxImage.Warning);
+            MessageBox.Show("Record Saved", "Calman", MessageBoxButton.OK, MessageBoxImage.Warning);
             // Clearing a reading fires its TextChanged handler, but empty text does not parse, so it
             // is skipped. The error boxes are cleared explicitly, because emptying a reading does not
             // reset its error.

@@ -40,7 +40,7 @@ namespace Calman
 
             // Read only mode. display existing Users
             userDetails.IsReadOnly = true;
-            BlindGrid();
+            BindGrid();
             this.txt_useid.IsEnabled = false;
             this.txt_username.IsEnabled = false;
             this.txt_password.IsEnabled = false;
@@ -54,7 +54,7 @@ namespace Calman
             
         }
 
-        public void BlindGrid() 
+        public void BindGrid() 
         {
             dt = new DataTable();    // reset datatable to start again!
             
@@ -192,7 +192,7 @@ namespace Calman
                 
                 Tds.Tables["syssecurity"].Rows.Add(drEmployee);
                 da.Update(Tds, "syssecurity");
-                BlindGrid();
+                BindGrid();
             }
             else              // update changes to existing user
             {
@@ -203,7 +203,7 @@ namespace Calman
                 Tds.Tables["syssecurity"].Rows[row]["prompt"] = txt_promptword.Text;
 
                 da.Update(Tds, "syssecurity");
-                BlindGrid();
+                BindGrid();
             }
 
             this.txt_useid.IsEnabled = false;
@@ -229,7 +229,7 @@ namespace Calman
             if (row < 0) return;   // no user selected
             Tds.Tables["syssecurity"].Rows[row].Delete();
             da.Update(Tds, "syssecurity");
-            BlindGrid();
+            BindGrid();
 
             //Reset text boxes
             this.txt_useid.IsEnabled = false;

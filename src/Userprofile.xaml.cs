@@ -183,14 +183,14 @@ namespace Calman
         {
             if (editflag == false)     // it;s a new user
             {
-                DataRow drEmployee = Tds.Tables["syssecurity"].NewRow();
-                drEmployee["username"] = txt_username.Text;
-                drEmployee["pass"] = txt_password.Text.ToUpper();
-                drEmployee["userid"] = txt_useid.Text;
-                if (Chk_superuser.IsChecked == true) { drEmployee["superuser"] = "1"; } else { drEmployee["superuser"] = "0"; }           
-                drEmployee["prompt"] = txt_promptword.Text;
+                DataRow drUser = Tds.Tables["syssecurity"].NewRow();
+                drUser["username"] = txt_username.Text;
+                drUser["pass"] = txt_password.Text.ToUpper();
+                drUser["userid"] = txt_useid.Text;
+                if (Chk_superuser.IsChecked == true) { drUser["superuser"] = "1"; } else { drUser["superuser"] = "0"; }           
+                drUser["prompt"] = txt_promptword.Text;
                 
-                Tds.Tables["syssecurity"].Rows.Add(drEmployee);
+                Tds.Tables["syssecurity"].Rows.Add(drUser);
                 da.Update(Tds, "syssecurity");
                 BindGrid();
             }

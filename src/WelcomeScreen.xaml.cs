@@ -14,7 +14,7 @@ namespace Calman
         /// marshalling.
         /// </summary>
         private DispatcherTimer dispatcherTimer = new DispatcherTimer();
-        private int i = 0;
+        private int progress = 0;
 
         public WelcomeScreen()
         {
@@ -27,18 +27,18 @@ namespace Calman
         {
             // Five one-second ticks of 20 reach 100, the progress bar's default maximum, so the
             // login window opens after about five seconds.
-            i += 20;
-            Pg_Welcome.Value = i;
+            progress += 20;
+            Pg_Welcome.Value = progress;
             if (Pg_Welcome.Value == 100)
             {
                 // Stopped before showing the dialog because ShowDialog blocks until login closes
                 // and further ticks would push the value past 100.
                 dispatcherTimer.Stop();
 
-                Calman.Login LL = new Calman.Login();
-                LL.Owner = this;
+                Calman.Login login = new Calman.Login();
+                login.Owner = this;
                 this.Hide();
-                LL.ShowDialog();
+                login.ShowDialog();
                 // Login closed without logging in: the hidden splash is still the main window.
                 if (Application.Current.MainWindow == this)
                     Application.Current.Shutdown();

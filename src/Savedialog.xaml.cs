@@ -65,7 +65,7 @@ namespace Calman
             }
             else
             {
-               MessageBoxResult result = MessageBox.Show("Enter the Room Temperature And Humudity", "Calman", MessageBoxButton.OK, MessageBoxImage.Question);
+               MessageBox.Show("Enter the Room Temperature And Humudity", "Calman", MessageBoxButton.OK, MessageBoxImage.Question);
             }
            
         }

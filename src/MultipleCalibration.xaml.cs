@@ -1541,7 +1541,7 @@ namespace Calman
         /// </summary>
         public void Source_Set_Command(string data)
         {
-            int destinationAddress = 0;
+            int timeouttimer = 0;
             if (SourceSerial.IsOpen != true)
             {
                 SourceSerial.Open();
@@ -1573,12 +1573,12 @@ namespace Calman
                     // depends on CPU speed.
                     while (!(SourceSerial.BytesToRead > 3))
                     {
-                        if (destinationAddress == 100000000)
+                        if (timeouttimer == 100000000)
                         {
                             recieved_data = "";
                             break;
                         }
-                        destinationAddress += 1;
+                        timeouttimer += 1;
                     }
                     // Unlike Source_Read_Command, this read is not skipped after the count runs
                     // out. Whatever bytes did arrive overwrite the empty string that was just set.
@@ -1728,7 +1728,7 @@ namespace Calman
         /// </summary>
         public void Source_Read_Command(string data)
         {
-            int destinationAddress = 0;
+            int timeouttimer = 0;
             if (SourceSerial.IsOpen != true)
             {
                 SourceSerial.Open();
@@ -1745,15 +1745,15 @@ namespace Calman
                 Thread.Sleep(10);
                 while (!(SourceSerial.BytesToRead > 9))
                 {
-                    if (destinationAddress == 100000000)
+                    if (timeouttimer == 100000000)
                     {
                         recieved_data = "";
                         break;
                     }
-                    destinationAddress += 1;
+                    timeouttimer += 1;
                 }
 
-                if (destinationAddress < 100000000 && SourceSerial.BytesToRead > 0)
+                if (timeouttimer < 100000000 && SourceSerial.BytesToRead > 0)
                 {
                     int nobytes = SourceSerial.BytesToRead;
                     byte[] recBuffer = new byte[nobytes];

@@ -2439,9 +2439,9 @@ namespace Calman
                     // The payload is taken as the bytes after the 3-byte header and before the
                     // 2-byte CRC. For a normal one-register reply of 7 bytes, that is 7 − 5 = 2
                     // bytes, starting at offset 3.
-                    byte[] vb = new byte[buffer.Length - 5];
-                    Array.Copy(buffer, 3, vb, 0, vb.Length);
-                    ushort[] recivedValue = Word.ByteToUInt16(vb);
+                    byte[] payload = new byte[buffer.Length - 5];
+                    Array.Copy(buffer, 3, payload, 0, payload.Length);
+                    ushort[] recivedValue = Word.ByteToUInt16(payload);
                     data = Convert.ToDouble(recivedValue[0]);
                 }
             }

@@ -258,24 +258,24 @@ namespace Calman
         /// period leaves today's date. The database gets the local-format string, and the caller
         /// gets dd/MM/yyyy.
         /// </summary>
-        public string NextCalibrationDateCalculation(int loc, string Tag_no)
+        public string NextCalibrationDateCalculation(int sensorIndex, string Tag_no)
         {
             DateTime NextDate = new DateTime();
             NextDate = DateAndTime.Now;
 
-            if (Test[loc].CalPeriod == "Year(s)")
+            if (Test[sensorIndex].CalPeriod == "Year(s)")
             {
-                NextDate = NextDate.AddYears(Convert.ToInt16(Test[loc].PeriodValues));
+                NextDate = NextDate.AddYears(Convert.ToInt16(Test[sensorIndex].PeriodValues));
                 NextDate = NextDate.AddDays(-1);
             }
-            else if (Test[loc].CalPeriod == "Month(s)")
+            else if (Test[sensorIndex].CalPeriod == "Month(s)")
             {
-                NextDate = NextDate.AddMonths(Convert.ToInt16(Test[loc].PeriodValues));
+                NextDate = NextDate.AddMonths(Convert.ToInt16(Test[sensorIndex].PeriodValues));
                 NextDate = NextDate.AddDays(-1);
             }
-            else if (Test[loc].CalPeriod == "Day(s)")
+            else if (Test[sensorIndex].CalPeriod == "Day(s)")
             {
-                NextDate = NextDate.AddDays(Convert.ToInt16(Test[loc].PeriodValues));
+                NextDate = NextDate.AddDays(Convert.ToInt16(Test[sensorIndex].PeriodValues));
                 NextDate = NextDate.AddDays(-1);
             }
             else
@@ -693,11 +693,11 @@ namespace Calman
         }
 
         /// <summary>
-        /// Loads the chosen instrument's record into Test[val] and builds the grid columns for that
+        /// Loads the chosen instrument's record into Test[sensorIndex] and builds the grid columns for that
         /// channel. The numeric ranges are parsed with Convert.ToInt16, so decimal values or values
         /// outside −32768 to 32767 throw. An empty noofsteps becomes 0.
         /// </summary>
-        public void Read_Data(string Tag_no, int val)
+        public void Read_Data(string Tag_no, int sensorIndex)
         {
             Commands = new OleDbCommand("Select * from [CalInstrumentDetails] where Instrumenttagno=?", Con);
             Commands.Parameters.AddWithValue("@Instrumenttagno", Tag_no);
@@ -707,62 +707,62 @@ namespace Calman
             {
                 while (Reader.Read())
                 {
-                    Test[val].InsDesp = Reader["description"].ToString();
-                    Test[val].Inssl = Reader["Instrumentsl"].ToString();
-                    Test[val].Insmake = Reader["make"].ToString();
-                    Test[val].Loip = Convert.ToInt16(Reader["loip"].ToString());
-                    Test[val].Hiip = Convert.ToInt16(Reader["hiip"].ToString());
-                    Test[val].IPUnit = Reader["Input_Unit"].ToString();
-                    Test[val].Loop = Convert.ToInt16(Reader["loop"].ToString());
-                    Test[val].Hiop = Convert.ToInt16(Reader["hiop"].ToString());
-                    Test[val].OPUnit = Reader["Output_Unit"].ToString();
-                    Test[val].LoCal = Convert.ToInt16(Reader["CALIPLORANGE"].ToString());
-                    Test[val].HiCal = Convert.ToInt16(Reader["CALIOHIRANGE"].ToString());
-                    Test[val].CalUnit = Reader["Cal_Unit"].ToString();
-                    Test[val].Resolution = float.Parse(Reader["resolution"].ToString());
-                    Test[val].ResolutionScale = Reader["resolutionunit"].ToString();
-                    Test[val].Accuracy = float.Parse(Reader["accuracy"].ToString());
-                    Test[val].AccScale = Reader["accscale"].ToString();
-                    Test[val].Location = Reader["instlocation"].ToString();
-                    Test[val].Ipmtagno = Reader["ipmtagno"].ToString();
-                    Test[val].Opmtagno = Reader["opmtagno"].ToString();
-                    Test[val].InstType = Reader["instype"].ToString();
-                    Test[val].CalBy = Reader["calby"].ToString();
-                    Test[val].AppBy = Reader["ApprovedBy"].ToString();
-                    Test[val].PeriodValues = Convert.ToInt16(Reader["periodvalues"].ToString());
-                    Test[val].CalPeriod = Reader["Calperiod"].ToString();
-                    Test[val].InstStatus = Reader["Inststatus"].ToString();
-                    Test[val].CalDate = Reader["Date_of_calibration"].ToString();
-                    Test[val].Setpoints = Reader["setpoints"].ToString();
+                    Test[sensorIndex].InsDesp = Reader["description"].ToString();
+                    Test[sensorIndex].Inssl = Reader["Instrumentsl"].ToString();
+                    Test[sensorIndex].Insmake = Reader["make"].ToString();
+                    Test[sensorIndex].Loip = Convert.ToInt16(Reader["loip"].ToString());
+                    Test[sensorIndex].Hiip = Convert.ToInt16(Reader["hiip"].ToString());
+                    Test[sensorIndex].IPUnit = Reader["Input_Unit"].ToString();
+                    Test[sensorIndex].Loop = Convert.ToInt16(Reader["loop"].ToString());
+                    Test[sensorIndex].Hiop = Convert.ToInt16(Reader["hiop"].ToString());
+                    Test[sensorIndex].OPUnit = Reader["Output_Unit"].ToString();
+                    Test[sensorIndex].LoCal = Convert.ToInt16(Reader["CALIPLORANGE"].ToString());
+                    Test[sensorIndex].HiCal = Convert.ToInt16(Reader["CALIOHIRANGE"].ToString());
+                    Test[sensorIndex].CalUnit = Reader["Cal_Unit"].ToString();
+                    Test[sensorIndex].Resolution = float.Parse(Reader["resolution"].ToString());
+                    Test[sensorIndex].ResolutionScale = Reader["resolutionunit"].ToString();
+                    Test[sensorIndex].Accuracy = float.Parse(Reader["accuracy"].ToString());
+                    Test[sensorIndex].AccScale = Reader["accscale"].ToString();
+                    Test[sensorIndex].Location = Reader["instlocation"].ToString();
+                    Test[sensorIndex].Ipmtagno = Reader["ipmtagno"].ToString();
+                    Test[sensorIndex].Opmtagno = Reader["opmtagno"].ToString();
+                    Test[sensorIndex].InstType = Reader["instype"].ToString();
+                    Test[sensorIndex].CalBy = Reader["calby"].ToString();
+                    Test[sensorIndex].AppBy = Reader["ApprovedBy"].ToString();
+                    Test[sensorIndex].PeriodValues = Convert.ToInt16(Reader["periodvalues"].ToString());
+                    Test[sensorIndex].CalPeriod = Reader["Calperiod"].ToString();
+                    Test[sensorIndex].InstStatus = Reader["Inststatus"].ToString();
+                    Test[sensorIndex].CalDate = Reader["Date_of_calibration"].ToString();
+                    Test[sensorIndex].Setpoints = Reader["setpoints"].ToString();
 
                     // This is the one numeric field with an empty-value fallback. The others throw
                     // if they are empty.
                     if (Reader["noofsteps"].ToString() != "")
                     {
-                        Test[val].NoOfPonits = Convert.ToInt16(Reader["noofsteps"].ToString());
+                        Test[sensorIndex].NoOfPonits = Convert.ToInt16(Reader["noofsteps"].ToString());
                     }
                     else
                     {
-                        Test[val].NoOfPonits = 0;
+                        Test[sensorIndex].NoOfPonits = 0;
                     }
 
-                    Test[val].CalOrder = Reader["ordercal"].ToString();
+                    Test[sensorIndex].CalOrder = Reader["ordercal"].ToString();
 
-                    if ((Test[val].InsDesp == "RTD") || (Test[val].InsDesp == "THERMOCOUPLE") || (Test[val].InsDesp == "TEMPREATURE TRANSMITTER[RTD INPUT]"))
+                    if ((Test[sensorIndex].InsDesp == "RTD") || (Test[sensorIndex].InsDesp == "THERMOCOUPLE") || (Test[sensorIndex].InsDesp == "TEMPREATURE TRANSMITTER[RTD INPUT]"))
                     {
-                        Test[val].SenseType = Reader["sensortype"].ToString();
-                        Test[val].Scale = Reader["scale"].ToString();
-                        Test[val].ComType = Reader["comptype"].ToString();
+                        Test[sensorIndex].SenseType = Reader["sensortype"].ToString();
+                        Test[sensorIndex].Scale = Reader["scale"].ToString();
+                        Test[sensorIndex].ComType = Reader["comptype"].ToString();
                     }
                     else 
                     {
-                        Test[val].SenseType = "NONE";
-                        Test[val].Scale = "NONE";
-                        Test[val].ComType = "NONE";
+                        Test[sensorIndex].SenseType = "NONE";
+                        Test[sensorIndex].Scale = "NONE";
+                        Test[sensorIndex].ComType = "NONE";
                     }
-                    Test[val].InstCode = AssignCode(Test[val].InsDesp);
+                    Test[sensorIndex].InstCode = AssignCode(Test[sensorIndex].InsDesp);
 
-                    BindGrid(val);
+                    BindGrid(sensorIndex);
                 }
             }
             Reader.Close();
@@ -827,9 +827,9 @@ namespace Calman
         /// If a tag is picked again, the columns are kept with their rows and only the output
         /// column is renamed (for sensor 1, in every channel's table).
         /// </summary>
-        private void BindGrid(int Val)
+        private void BindGrid(int sensorIndex)
         {
-            if (Val == 0)
+            if (sensorIndex == 0)
             {
                 if (ch1Table.Columns.Count > 0)
                 {
@@ -864,7 +864,7 @@ namespace Calman
                     Chennal1grid.ItemsSource = ch1Table.AsDataView();
                 }
             }
-            else if (Val == 1)
+            else if (sensorIndex == 1)
             {
                 if (ch2Table.Columns.Count > 0)
                 {
@@ -894,7 +894,7 @@ namespace Calman
                     Chennal2grid.ItemsSource = ch2Table.AsDataView();
                 }
             }
-            else if (Val == 2)
+            else if (sensorIndex == 2)
             {
                 if (ch3Table.Columns.Count > 0)
                 {
@@ -924,7 +924,7 @@ namespace Calman
                     Chennal3grid.ItemsSource = ch3Table.AsDataView();
                 }
             }
-            else if (Val == 3)
+            else if (sensorIndex == 3)
             {
                 if (ch4Table.Columns.Count > 0)
                 {

@@ -1826,7 +1826,7 @@ namespace Calman
             if ((SourceCode == "MTC") || (SourceCode == "METCAL"))
             {
                 SourceSerial.PortName = Master1.MasterComPort;
-                SourceSerial.BaudRate = Convert.ToInt32(9600);
+                SourceSerial.BaudRate = 9600;
                 SourceSerial.Handshake = Handshake.None;
                 SourceSerial.Parity = Parity.None;
                 SourceSerial.DataBits = 8;
@@ -1837,7 +1837,7 @@ namespace Calman
             else if (SourceCode == "MPC")
             {
                 SourceSerial.PortName = Master1.MasterComPort;
-                SourceSerial.BaudRate = Convert.ToInt32(4800);
+                SourceSerial.BaudRate = 4800;
                 SourceSerial.Handshake = Handshake.None;
                 SourceSerial.Parity = Parity.None;
                 SourceSerial.DataBits = 8;
@@ -1848,7 +1848,7 @@ namespace Calman
             else if (SourceCode == "MCS-XV-DT")
             {
                 SourceSerial.PortName = Master1.MasterComPort;
-                SourceSerial.BaudRate = Convert.ToInt32(9600);
+                SourceSerial.BaudRate = 9600;
                 SourceSerial.Handshake = Handshake.None;
                 SourceSerial.Parity = Parity.None;
                 SourceSerial.DataBits = 8;
@@ -1859,7 +1859,7 @@ namespace Calman
             if ((MeasuerCode == "MTC") || (MeasuerCode == "METCAL"))
             {
                 MeasureSerial.PortName = Master2.MasterComPort;
-                MeasureSerial.BaudRate = Convert.ToInt32(9600);
+                MeasureSerial.BaudRate = 9600;
                 MeasureSerial.Handshake = Handshake.None;
                 MeasureSerial.Parity = Parity.None;
                 MeasureSerial.DataBits = 8;
@@ -1870,7 +1870,7 @@ namespace Calman
             else if (MeasuerCode == "AOIP")
             {
                 MeasureSerial.PortName = Master2.MasterComPort;
-                MeasureSerial.BaudRate = Convert.ToInt32(115200);
+                MeasureSerial.BaudRate = 115200;
                 MeasureSerial.Handshake = Handshake.None;
                 MeasureSerial.Parity = Parity.None;
                 MeasureSerial.DataBits = 8;
@@ -1881,7 +1881,7 @@ namespace Calman
             else if (MeasuerCode == "MCS-XV-DT")
             {
                 MeasureSerial.PortName = Master2.MasterComPort;
-                MeasureSerial.BaudRate = Convert.ToInt32(9600);
+                MeasureSerial.BaudRate = 9600;
                 MeasureSerial.Handshake = Handshake.None;
                 MeasureSerial.Parity = Parity.None;
                 MeasureSerial.DataBits = 8;
@@ -1892,7 +1892,7 @@ namespace Calman
             else if (MeasuerCode == "ISOSCAN-H")
             {
                 MeasureSerial.PortName = Master2.MasterComPort;
-                MeasureSerial.BaudRate = Convert.ToInt32(9600);
+                MeasureSerial.BaudRate = 9600;
                 MeasureSerial.Handshake = Handshake.None;
                 MeasureSerial.Parity = Parity.None;
                 MeasureSerial.DataBits = 8;

@@ -1289,7 +1289,7 @@ namespace Calman
                 // sent to the source once per row, not on every pass of the loop.
                 if (SetFlag)
                 {
-                    SetString = Set_Values[CurrentRow].ToString();
+                    SetString = Set_Values[CurrentRow];
                     // The acceptance band is open at both ends. For example, set 100 with bandW 1
                     // gives 99 < reading < 101. A reading of exactly 99 or 101 counts as outside.
                     MinDev = Convert.ToDouble(SetString) - bandW;

@@ -93,7 +93,7 @@ namespace Calman
         /// Holds the HistNo of the record being shown. LocalReport_SubreportProcessing reads it
         /// when the report renders, so it must be set before RefreshReport.
         /// </summary>
-        int count;
+        int histNo;
 
         /// <summary>
         /// For Getting the tagnumber
@@ -131,11 +131,11 @@ namespace Calman
                 // The number of rows for the tag is taken as the HistNo of the latest record. For
                 // example, 3 rows for a tag give HistNo "3". This holds only if HistNo runs 1, 2,
                 // 3 and so on without gaps per tag.
-                count = Convert.ToInt32(dupcmd.ExecuteScalar());
+                histNo = Convert.ToInt32(dupcmd.ExecuteScalar());
                 dupcmd.Dispose();
                 dupcmd = new OleDbCommand("Select * from Press_Switch where Tagno=? and HistNo=?", Con);
                 dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-                dupcmd.Parameters.AddWithValue("@HistNo", count.ToString());
+                dupcmd.Parameters.AddWithValue("@HistNo", histNo.ToString());
                 dupdt = dupcmd.ExecuteReader();
                 dupdt.Read();
                 dupdt.Close();
@@ -144,7 +144,7 @@ namespace Calman
                 // is loaded fresh.
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                DataTable tbl = GetSwitchFirstData(count);
+                DataTable tbl = GetSwitchFirstData(histNo);
                 // "SwitchDataset" must match the dataset name inside SwitchCal.rdlc, or the report
                 // will not bind.
                 Microsoft.Reporting.WinForms.ReportDataSource datasource = new Microsoft.Reporting.WinForms.ReportDataSource("SwitchDataset", tbl);
@@ -158,11 +158,11 @@ namespace Calman
 
                 dupcmd = new OleDbCommand("Select Count(*) from Calpgvg where Tagno=?", Con);
                 dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-                count = Convert.ToInt32(dupcmd.ExecuteScalar());
+                histNo = Convert.ToInt32(dupcmd.ExecuteScalar());
                 dupcmd.Dispose();
                 dupcmd = new OleDbCommand("Select AftCal from Calpgvg where Tagno=? and HistNo=?", Con);
                 dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-                dupcmd.Parameters.AddWithValue("@HistNo", count.ToString());
+                dupcmd.Parameters.AddWithValue("@HistNo", histNo.ToString());
                 dupdt = dupcmd.ExecuteReader();
                 if (!dupdt.Read())
                 {
@@ -177,7 +177,7 @@ namespace Calman
                 {
                     ReportView.Reset();
                     ReportView.LocalReport.DataSources.Clear();
-                    DataTable tb2 = GetFirstData(count);
+                    DataTable tb2 = GetFirstData(histNo);
                     // "GaugeBf" and "Caldata" must match the dataset names in their .rdlc files.
                     Microsoft.Reporting.WinForms.ReportDataSource dt2 = new Microsoft.Reporting.WinForms.ReportDataSource("GaugeBf", tb2);
                     ReportView.LocalReport.DataSources.Add(dt2);
@@ -191,7 +191,7 @@ namespace Calman
 
                     ReportView.Reset();
                     ReportView.LocalReport.DataSources.Clear();
-                    DataTable tb1 = GetFirstData(count);
+                    DataTable tb1 = GetFirstData(histNo);
                     Microsoft.Reporting.WinForms.ReportDataSource dt1 = new Microsoft.Reporting.WinForms.ReportDataSource("Caldata", tb1);
                     ReportView.LocalReport.DataSources.Add(dt1);
                     ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
@@ -275,9 +275,9 @@ namespace Calman
             // "TagNO" is the subreport parameter name and must match the report definition
             // exactly, including case.
             string tag = e.Parameters["TagNO"].Values[0].ToString();
-            // Uses the field count, not a subreport parameter, so the readings follow the record
+            // Uses the field histNo, not a subreport parameter, so the readings follow the record
             // last chosen in GetReport or btn_report_Click.
-            DataTable dt0 = GetSecondData(tag, count);
+            DataTable dt0 = GetSecondData(tag, histNo);
             // "gaugeread" must match the subreport's dataset name.
             Microsoft.Reporting.WinForms.ReportDataSource dt = new Microsoft.Reporting.WinForms.ReportDataSource("gaugeread", dt0);
             e.DataSources.Add(dt);
@@ -300,11 +300,11 @@ namespace Calman
             }
             dupcmd = new OleDbCommand("Select Count(*) from Calpgvg where Tagno=?", Con);
             dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-            count = Convert.ToInt32(dupcmd.ExecuteScalar());
+            histNo = Convert.ToInt32(dupcmd.ExecuteScalar());
             dupcmd.Dispose();
             dupcmd = new OleDbCommand("Select AftCal from Calpgvg where Tagno=? and HistNo=?", Con);
             dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-            dupcmd.Parameters.AddWithValue("@HistNo", count.ToString());
+            dupcmd.Parameters.AddWithValue("@HistNo", histNo.ToString());
             dupdt = dupcmd.ExecuteReader();
             if (!dupdt.Read())
             {
@@ -320,7 +320,7 @@ namespace Calman
             {
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                DataTable tb2 = GetFirstData(count);
+                DataTable tb2 = GetFirstData(histNo);
                 Microsoft.Reporting.WinForms.ReportDataSource dt2 = new Microsoft.Reporting.WinForms.ReportDataSource("GaugeBf", tb2);
                 ReportView.LocalReport.DataSources.Add(dt2);
                 ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
@@ -331,7 +331,7 @@ namespace Calman
             {
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                DataTable tb1 = GetFirstData(count);
+                DataTable tb1 = GetFirstData(histNo);
                 Microsoft.Reporting.WinForms.ReportDataSource dt1 = new Microsoft.Reporting.WinForms.ReportDataSource("Caldata", tb1);
                 ReportView.LocalReport.DataSources.Add(dt1);
                 ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);

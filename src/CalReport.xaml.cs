@@ -144,7 +144,7 @@ namespace Calman
                 // is loaded fresh.
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                DataTable tbl = GetSwitchFirstData(histNo);
+                DataTable tbl = GetSwitchRecord(histNo);
                 // "SwitchDataset" must match the dataset name inside SwitchCal.rdlc, or the report
                 // will not bind.
                 Microsoft.Reporting.WinForms.ReportDataSource datasource = new Microsoft.Reporting.WinForms.ReportDataSource("SwitchDataset", tbl);
@@ -177,7 +177,7 @@ namespace Calman
                 {
                     ReportView.Reset();
                     ReportView.LocalReport.DataSources.Clear();
-                    DataTable tb2 = GetFirstData(histNo);
+                    DataTable tb2 = GetCalRecord(histNo);
                     // "GaugeBf" and "Caldata" must match the dataset names in their .rdlc files.
                     Microsoft.Reporting.WinForms.ReportDataSource dt2 = new Microsoft.Reporting.WinForms.ReportDataSource("GaugeBf", tb2);
                     ReportView.LocalReport.DataSources.Add(dt2);
@@ -191,7 +191,7 @@ namespace Calman
 
                     ReportView.Reset();
                     ReportView.LocalReport.DataSources.Clear();
-                    DataTable tb1 = GetFirstData(histNo);
+                    DataTable tb1 = GetCalRecord(histNo);
                     Microsoft.Reporting.WinForms.ReportDataSource dt1 = new Microsoft.Reporting.WinForms.ReportDataSource("Caldata", tb1);
                     ReportView.LocalReport.DataSources.Add(dt1);
                     ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
@@ -213,11 +213,11 @@ namespace Calman
             base.Close();
         }
         /// <summary>
-        /// Gets the Switch first data.
+        /// Gets the Press_Switch record of the tag and HistNo.
         /// </summary>
         /// <param name="HistNo"></param>
         /// <returns>A DataTable</returns>
-        private DataTable GetSwitchFirstData(int HistNo)
+        private DataTable GetSwitchRecord(int HistNo)
         {
             OleDbCommand cmd;
             DataTable tbl = new DataTable();
@@ -231,11 +231,11 @@ namespace Calman
 
         }
         /// <summary>
-        /// Gets the first data.
+        /// Gets the Calpgvg record of the tag and HistNo.
         /// </summary>
         /// <param name="HistNo"></param>
         /// <returns>A DataTable</returns>
-        private DataTable GetFirstData(int HistNo)
+        private DataTable GetCalRecord(int HistNo)
         {
             OleDbCommand cmd;
             DataTable tbl = new DataTable();
@@ -247,12 +247,12 @@ namespace Calman
             return (tbl);
         }
         /// <summary>
-        /// Gets the second data.
+        /// Gets the readings of the tag and revision, in sno order.
         /// </summary>
         /// <param name="tag"></param>
         /// <param name="HistNo"></param>
         /// <returns>A DataTable</returns>
-        private DataTable GetSecondData(string tag, int HistNo)
+        private DataTable GetReadings(string tag, int HistNo)
         {
             OleDbCommand cmd;
             DataTable tbl = new DataTable();
@@ -277,7 +277,7 @@ namespace Calman
             string tag = e.Parameters["TagNO"].Values[0].ToString();
             // Uses the field histNo, not a subreport parameter, so the readings follow the record
             // last chosen in GetReport or btn_report_Click.
-            DataTable dt0 = GetSecondData(tag, histNo);
+            DataTable dt0 = GetReadings(tag, histNo);
             // "gaugeread" must match the subreport's dataset name.
             Microsoft.Reporting.WinForms.ReportDataSource dt = new Microsoft.Reporting.WinForms.ReportDataSource("gaugeread", dt0);
             e.DataSources.Add(dt);
@@ -320,7 +320,7 @@ namespace Calman
             {
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                DataTable tb2 = GetFirstData(histNo);
+                DataTable tb2 = GetCalRecord(histNo);
                 Microsoft.Reporting.WinForms.ReportDataSource dt2 = new Microsoft.Reporting.WinForms.ReportDataSource("GaugeBf", tb2);
                 ReportView.LocalReport.DataSources.Add(dt2);
                 ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
@@ -331,7 +331,7 @@ namespace Calman
             {
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                DataTable tb1 = GetFirstData(histNo);
+                DataTable tb1 = GetCalRecord(histNo);
                 Microsoft.Reporting.WinForms.ReportDataSource dt1 = new Microsoft.Reporting.WinForms.ReportDataSource("Caldata", tb1);
                 ReportView.LocalReport.DataSources.Add(dt1);
                 ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);

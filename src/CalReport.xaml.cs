@@ -177,10 +177,10 @@ namespace Calman
                 {
                     ReportView.Reset();
                     ReportView.LocalReport.DataSources.Clear();
-                    DataTable tb2 = GetCalRecord(histNo);
+                    DataTable tbl = GetCalRecord(histNo);
                     // "GaugeBf" and "Caldata" must match the dataset names in their .rdlc files.
-                    Microsoft.Reporting.WinForms.ReportDataSource dt2 = new Microsoft.Reporting.WinForms.ReportDataSource("GaugeBf", tb2);
-                    ReportView.LocalReport.DataSources.Add(dt2);
+                    Microsoft.Reporting.WinForms.ReportDataSource datasource = new Microsoft.Reporting.WinForms.ReportDataSource("GaugeBf", tbl);
+                    ReportView.LocalReport.DataSources.Add(datasource);
                     ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
                     ReportView.LocalReport.ReportEmbeddedResource = "Calman.GaugeBefore.rdlc";
                     ReportView.RefreshReport();
@@ -191,9 +191,9 @@ namespace Calman
 
                     ReportView.Reset();
                     ReportView.LocalReport.DataSources.Clear();
-                    DataTable tb1 = GetCalRecord(histNo);
-                    Microsoft.Reporting.WinForms.ReportDataSource dt1 = new Microsoft.Reporting.WinForms.ReportDataSource("Caldata", tb1);
-                    ReportView.LocalReport.DataSources.Add(dt1);
+                    DataTable tbl = GetCalRecord(histNo);
+                    Microsoft.Reporting.WinForms.ReportDataSource datasource = new Microsoft.Reporting.WinForms.ReportDataSource("Caldata", tbl);
+                    ReportView.LocalReport.DataSources.Add(datasource);
                     ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
                     ReportView.LocalReport.ReportEmbeddedResource = "Calman.gauge.rdlc";
                     ReportView.RefreshReport();
@@ -277,10 +277,10 @@ namespace Calman
             string tag = e.Parameters["TagNO"].Values[0].ToString();
             // Uses the field histNo, not a subreport parameter, so the readings follow the record
             // last chosen in GetReport or btn_report_Click.
-            DataTable dt0 = GetReadings(tag, histNo);
+            DataTable readings = GetReadings(tag, histNo);
             // "gaugeread" must match the subreport's dataset name.
-            Microsoft.Reporting.WinForms.ReportDataSource dt = new Microsoft.Reporting.WinForms.ReportDataSource("gaugeread", dt0);
-            e.DataSources.Add(dt);
+            Microsoft.Reporting.WinForms.ReportDataSource datasource = new Microsoft.Reporting.WinForms.ReportDataSource("gaugeread", readings);
+            e.DataSources.Add(datasource);
         }
         /// <summary>
         /// Handles the Click Event of the btn_report control
@@ -320,9 +320,9 @@ namespace Calman
             {
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                DataTable tb2 = GetCalRecord(histNo);
-                Microsoft.Reporting.WinForms.ReportDataSource dt2 = new Microsoft.Reporting.WinForms.ReportDataSource("GaugeBf", tb2);
-                ReportView.LocalReport.DataSources.Add(dt2);
+                DataTable tbl = GetCalRecord(histNo);
+                Microsoft.Reporting.WinForms.ReportDataSource datasource = new Microsoft.Reporting.WinForms.ReportDataSource("GaugeBf", tbl);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.GaugeBefore.rdlc";
                 ReportView.RefreshReport();
@@ -331,9 +331,9 @@ namespace Calman
             {
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                DataTable tb1 = GetCalRecord(histNo);
-                Microsoft.Reporting.WinForms.ReportDataSource dt1 = new Microsoft.Reporting.WinForms.ReportDataSource("Caldata", tb1);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                DataTable tbl = GetCalRecord(histNo);
+                Microsoft.Reporting.WinForms.ReportDataSource datasource = new Microsoft.Reporting.WinForms.ReportDataSource("Caldata", tbl);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.SubreportProcessing += new Microsoft.Reporting.WinForms.SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.gauge.rdlc";
                 ReportView.RefreshReport();

@@ -120,25 +120,25 @@ namespace Calman
         /// </summary>
         public void GetReport()
         {
-            OleDbCommand dupcmd;
-            OleDbDataReader dupdt;
+            OleDbCommand command;
+            OleDbDataReader reader;
             if (cb_caltype.Text == "PRESSURE SWITCH")
             {
 
 
-                dupcmd = new OleDbCommand("Select Count(*) from Press_Switch where Tagno=?", Con);
-                dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
+                command = new OleDbCommand("Select Count(*) from Press_Switch where Tagno=?", Con);
+                command.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
                 // The number of rows for the tag is taken as the HistNo of the latest record. For
                 // example, 3 rows for a tag give HistNo "3". This holds only if HistNo runs 1, 2,
                 // 3 and so on without gaps per tag.
-                histNo = Convert.ToInt32(dupcmd.ExecuteScalar());
-                dupcmd.Dispose();
-                dupcmd = new OleDbCommand("Select * from Press_Switch where Tagno=? and HistNo=?", Con);
-                dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-                dupcmd.Parameters.AddWithValue("@HistNo", histNo.ToString());
-                dupdt = dupcmd.ExecuteReader();
-                dupdt.Read();
-                dupdt.Close();
+                histNo = Convert.ToInt32(command.ExecuteScalar());
+                command.Dispose();
+                command = new OleDbCommand("Select * from Press_Switch where Tagno=? and HistNo=?", Con);
+                command.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
+                command.Parameters.AddWithValue("@HistNo", histNo.ToString());
+                reader = command.ExecuteReader();
+                reader.Read();
+                reader.Close();
                 
                 // Reset clears the previous report definition so the embedded resource set below
                 // is loaded fresh.
@@ -156,24 +156,24 @@ namespace Calman
             else
             {
 
-                dupcmd = new OleDbCommand("Select Count(*) from Calpgvg where Tagno=?", Con);
-                dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-                histNo = Convert.ToInt32(dupcmd.ExecuteScalar());
-                dupcmd.Dispose();
-                dupcmd = new OleDbCommand("Select AftCal from Calpgvg where Tagno=? and HistNo=?", Con);
-                dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-                dupcmd.Parameters.AddWithValue("@HistNo", histNo.ToString());
-                dupdt = dupcmd.ExecuteReader();
-                if (!dupdt.Read())
+                command = new OleDbCommand("Select Count(*) from Calpgvg where Tagno=?", Con);
+                command.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
+                histNo = Convert.ToInt32(command.ExecuteScalar());
+                command.Dispose();
+                command = new OleDbCommand("Select AftCal from Calpgvg where Tagno=? and HistNo=?", Con);
+                command.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
+                command.Parameters.AddWithValue("@HistNo", histNo.ToString());
+                reader = command.ExecuteReader();
+                if (!reader.Read())
                 {
-                    dupdt.Close();
+                    reader.Close();
                     ReportView.Reset();
                     MessageBox.Show("No Record Found", "Calman", MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
                 // Only the exact text "False" selects the before-calibration form. A null AftCal
                 // gives an empty string and falls through to the full report.
-                if (dupdt.GetValue(0).ToString() == "False")
+                if (reader.GetValue(0).ToString() == "False")
                 {
                     ReportView.Reset();
                     ReportView.LocalReport.DataSources.Clear();
@@ -198,7 +198,7 @@ namespace Calman
                     ReportView.LocalReport.ReportEmbeddedResource = "Calman.gauge.rdlc";
                     ReportView.RefreshReport();
                 }
-                dupdt.Close();
+                reader.Close();
             }
         }
 
@@ -289,8 +289,8 @@ namespace Calman
         /// <param name="e">The <see cref="RoutedEventArgs args"/>instance containing the event data</param>
         private void btn_report_Click(object sender, RoutedEventArgs e)
         {
-            OleDbCommand dupcmd;
-            OleDbDataReader dupdt;
+            OleDbCommand command;
+            OleDbDataReader reader;
             // A pressure switch type takes GetReport's PRESSURE SWITCH branch; every other type
             // looks up Calpgvg here.
             if (cb_caltype.Text == "PRESSURE SWITCH")
@@ -298,17 +298,17 @@ namespace Calman
                 GetReport();
                 return;
             }
-            dupcmd = new OleDbCommand("Select Count(*) from Calpgvg where Tagno=?", Con);
-            dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-            histNo = Convert.ToInt32(dupcmd.ExecuteScalar());
-            dupcmd.Dispose();
-            dupcmd = new OleDbCommand("Select AftCal from Calpgvg where Tagno=? and HistNo=?", Con);
-            dupcmd.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
-            dupcmd.Parameters.AddWithValue("@HistNo", histNo.ToString());
-            dupdt = dupcmd.ExecuteReader();
-            if (!dupdt.Read())
+            command = new OleDbCommand("Select Count(*) from Calpgvg where Tagno=?", Con);
+            command.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
+            histNo = Convert.ToInt32(command.ExecuteScalar());
+            command.Dispose();
+            command = new OleDbCommand("Select AftCal from Calpgvg where Tagno=? and HistNo=?", Con);
+            command.Parameters.AddWithValue("@Tagno", cb_tagno.Text ?? "");
+            command.Parameters.AddWithValue("@HistNo", histNo.ToString());
+            reader = command.ExecuteReader();
+            if (!reader.Read())
             {
-                dupdt.Close();
+                reader.Close();
                 ReportView.Reset();
                 MessageBox.Show("No Record Found", "Calman", MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
@@ -316,7 +316,7 @@ namespace Calman
             // This test is the inverse of GetReport's: anything other than exactly "True",
             // including null, shows the before-calibration form. GetReport shows the full form for
             // anything other than "False".
-            if (dupdt.GetValue(0).ToString() != "True")
+            if (reader.GetValue(0).ToString() != "True")
             {
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
@@ -338,7 +338,7 @@ namespace Calman
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.gauge.rdlc";
                 ReportView.RefreshReport();
                     }
-            dupdt.Close();
+            reader.Close();
         }
         /// <summary>
         /// Handles the DropDownClosed Event of the cb_caltype control

@@ -154,14 +154,14 @@ namespace Calman
         private void btn_Show_Click(object sender, RoutedEventArgs e)
         {
             if (dp_Cfrm.Text == "" && dp_Dfrm.Text =="")
-            { ShowFunctionCall(); }
+            { ShowFilteredReport(); }
             else if(dp_Cfrm.Text != "" && dp_Dfrm.Text =="")
             {
-                ShowFunctionCall();
+                ShowFilteredReport();
             }
             else if (dp_Cfrm.Text == "" && dp_Dfrm.Text != "")
             {
-                ShowFunctionCall();
+                ShowFilteredReport();
 
             }
             else
@@ -176,7 +176,7 @@ namespace Calman
         /// previously shown report stays on screen. That includes a To date without its From date,
         /// a radio button together with a date, or both radio buttons checked.
         /// </summary>
-        public void ShowFunctionCall()
+        public void ShowFilteredReport()
         {
             // If nothing is set at all, the report lists the whole table.
             if (cb_caltype.Text == "" && cb_Location.Text == "" && dp_Cfrm.Text == ""  && dp_CTo.Text == "" && dp_Dfrm.Text == ""  && dp_DTo.Text == "" && opt_DueRecord.IsChecked==false && opt_Expiry.IsChecked == false)
@@ -679,7 +679,7 @@ namespace Calman
                 DateTime to1;
 
                 // The picked date is read from SelectedDate, so it does not depend on the system's
-                // short date format. ShowFunctionCall only gets here when the picker's text is set.
+                // short date format. ShowFilteredReport only gets here when the picker's text is set.
                 from1 = dp_Cfrm.SelectedDate.Value;
                 to1 = dp_Cfrm.SelectedDate.Value.AddDays(1).AddSeconds(-1);
 

@@ -340,8 +340,8 @@ namespace Calman
                 ReportView.LocalReport.DataSources.Clear();
                 // "InsDataset" must match the dataset name defined inside InstReport.rdlc, or the
                 // report renders without data or fails.
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 // An embedded resource name is the default namespace plus the file name.
                 // InstReport.rdlc must stay compiled as an embedded resource in the Calman
                 // assembly.
@@ -379,8 +379,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -413,8 +413,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -452,8 +452,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -483,8 +483,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -513,8 +513,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -543,8 +543,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -576,8 +576,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -597,8 +597,8 @@ namespace Calman
 
             ReportView.Reset();
             ReportView.LocalReport.DataSources.Clear();
-            ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-            ReportView.LocalReport.DataSources.Add(dt1);
+            ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+            ReportView.LocalReport.DataSources.Add(datasource);
             ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
             ReportView.RefreshReport();
         }
@@ -617,8 +617,8 @@ namespace Calman
 
             ReportView.Reset();
             ReportView.LocalReport.DataSources.Clear();
-            ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-            ReportView.LocalReport.DataSources.Add(dt1);
+            ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+            ReportView.LocalReport.DataSources.Add(datasource);
             ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
             ReportView.RefreshReport();
         }
@@ -637,8 +637,8 @@ namespace Calman
 
             ReportView.Reset();
             ReportView.LocalReport.DataSources.Clear();
-            ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-            ReportView.LocalReport.DataSources.Add(dt1);
+            ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+            ReportView.LocalReport.DataSources.Add(datasource);
             ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
             ReportView.RefreshReport();
         }
@@ -658,8 +658,8 @@ namespace Calman
 
             ReportView.Reset();
             ReportView.LocalReport.DataSources.Clear();
-            ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-            ReportView.LocalReport.DataSources.Add(dt1);
+            ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+            ReportView.LocalReport.DataSources.Add(datasource);
             ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
             ReportView.RefreshReport();
         }
@@ -692,8 +692,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -726,8 +726,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -760,8 +760,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -799,8 +799,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -832,8 +832,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -865,8 +865,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -898,8 +898,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -934,8 +934,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -968,8 +968,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -1001,8 +1001,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -1035,8 +1035,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -1073,8 +1073,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -1106,8 +1106,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -1139,8 +1139,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -1172,8 +1172,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }
@@ -1208,8 +1208,8 @@ namespace Calman
 
                 ReportView.Reset();
                 ReportView.LocalReport.DataSources.Clear();
-                ReportDataSource dt1 = new ReportDataSource("InsDataset", dt);
-                ReportView.LocalReport.DataSources.Add(dt1);
+                ReportDataSource datasource = new ReportDataSource("InsDataset", dt);
+                ReportView.LocalReport.DataSources.Add(datasource);
                 ReportView.LocalReport.ReportEmbeddedResource = "Calman.InstReport.rdlc";
                 ReportView.RefreshReport();
             }

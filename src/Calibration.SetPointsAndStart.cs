@@ -356,7 +356,7 @@ namespace Calman
                 // Source Initialize
                 SourceSerial.PortName = Master1.MasterComPort;
                 // The source master always uses 9600 baud, whichever code matches.
-                SourceSerial.BaudRate = Convert.ToInt32(9600);
+                SourceSerial.BaudRate = 9600;
                 SourceSerial.Handshake = System.IO.Ports.Handshake.None;
                 SourceSerial.Parity = System.IO.Ports.Parity.None;
                 SourceSerial.DataBits = 8;
@@ -368,7 +368,7 @@ namespace Calman
             {
                 // Source Initialize
                 SourceSerial.PortName = Master1.MasterComPort;
-                SourceSerial.BaudRate = Convert.ToInt32(9600);
+                SourceSerial.BaudRate = 9600;
                 SourceSerial.Handshake = System.IO.Ports.Handshake.None;
                 SourceSerial.Parity = System.IO.Ports.Parity.None;
                 SourceSerial.DataBits = 8;
@@ -380,7 +380,7 @@ namespace Calman
             {
                 // Source Initialize
                 SourceSerial.PortName = Master1.MasterComPort;
-                SourceSerial.BaudRate = Convert.ToInt32(9600);
+                SourceSerial.BaudRate = 9600;
                 SourceSerial.Handshake = System.IO.Ports.Handshake.None;
                 SourceSerial.Parity = System.IO.Ports.Parity.None;
                 SourceSerial.DataBits = 8;
@@ -392,7 +392,7 @@ namespace Calman
             {
                 // Source Initialize
                 SourceSerial.PortName = Master1.MasterComPort;
-                SourceSerial.BaudRate = Convert.ToInt32(9600);
+                SourceSerial.BaudRate = 9600;
                 SourceSerial.Handshake = System.IO.Ports.Handshake.None;
                 SourceSerial.Parity = System.IO.Ports.Parity.None;
                 SourceSerial.DataBits = 8;
@@ -404,7 +404,7 @@ namespace Calman
             {
                 // Source Initialize
                 SourceSerial.PortName = Master1.MasterComPort;
-                SourceSerial.BaudRate = Convert.ToInt32(9600);
+                SourceSerial.BaudRate = 9600;
                 SourceSerial.Handshake = System.IO.Ports.Handshake.None;
                 SourceSerial.Parity = System.IO.Ports.Parity.None;
                 SourceSerial.DataBits = 8;
@@ -417,7 +417,7 @@ namespace Calman
             {
                 // Measure Initialize
                 MeasureSerial.PortName = Master2.MasterComPort;
-                MeasureSerial.BaudRate = Convert.ToInt32(9600);
+                MeasureSerial.BaudRate = 9600;
                 MeasureSerial.Handshake = System.IO.Ports.Handshake.None;
                 MeasureSerial.Parity = System.IO.Ports.Parity.None;
                 MeasureSerial.DataBits = 8;
@@ -429,7 +429,7 @@ namespace Calman
             {
                 // Measure Initialize
                 MeasureSerial.PortName = Master2.MasterComPort;
-                MeasureSerial.BaudRate = Convert.ToInt32(9600);
+                MeasureSerial.BaudRate = 9600;
                 MeasureSerial.Handshake = System.IO.Ports.Handshake.None;
                 MeasureSerial.Parity = System.IO.Ports.Parity.None;
                 MeasureSerial.DataBits = 8;
@@ -442,7 +442,7 @@ namespace Calman
                 // Measure Initialize
                 MeasureSerial.PortName = Master2.MasterComPort;
                 // AOIP runs at 115200 baud. All other measuring masters except N6581 run at 9600.
-                MeasureSerial.BaudRate = Convert.ToInt32(115200);
+                MeasureSerial.BaudRate = 115200;
                 MeasureSerial.Handshake = System.IO.Ports.Handshake.None;
                 MeasureSerial.Parity = System.IO.Ports.Parity.None;
                 MeasureSerial.DataBits = 8;
@@ -454,7 +454,7 @@ namespace Calman
             {
                 // Measure Initialize
                 MeasureSerial.PortName = Master2.MasterComPort;
-                MeasureSerial.BaudRate = Convert.ToInt32(9600);
+                MeasureSerial.BaudRate = 9600;
                 MeasureSerial.Handshake = System.IO.Ports.Handshake.None;
                 MeasureSerial.Parity = System.IO.Ports.Parity.None;
                 MeasureSerial.DataBits = 8;
@@ -465,7 +465,7 @@ namespace Calman
             else if (MeasuerCode == "PCON")
             {
                 MeasureSerial.PortName = Master2.MasterComPort;
-                MeasureSerial.BaudRate = Convert.ToInt32(9600);
+                MeasureSerial.BaudRate = 9600;
                 MeasureSerial.Handshake = System.IO.Ports.Handshake.None;
                 MeasureSerial.Parity = System.IO.Ports.Parity.None;
                 MeasureSerial.DataBits = 8;
@@ -477,7 +477,7 @@ namespace Calman
             {
                 MeasureSerial.PortName = Master2.MasterComPort;
                 // N6581 also uses 115200 baud.
-                MeasureSerial.BaudRate = Convert.ToInt32(115200);
+                MeasureSerial.BaudRate = 115200;
                 MeasureSerial.Handshake = System.IO.Ports.Handshake.None;
                 MeasureSerial.Parity = System.IO.Ports.Parity.None;
                 MeasureSerial.DataBits = 8;

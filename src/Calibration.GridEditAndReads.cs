@@ -91,9 +91,9 @@ namespace Calman
                                 // Example: input 0..100 and output 4..20 with read 50 gives 4 + 50
                                 // * 0.16 = 12. When Hiip equals Loip, the ratio is infinite or
                                 // NaN.
-                                double wup = ReadValueGrid - Convert.ToDouble(Test.Loip);
-                                ratio = (Convert.ToDouble(Test.Hiop) - Convert.ToDouble(Test.Loop)) / (Convert.ToDouble(Test.Hiip) - Convert.ToDouble(Test.Loip));
-                                result = Convert.ToDouble(Test.Loop) + (wup * ratio);
+                                double inputOffset = ReadValueGrid - Test.Loip;
+                                ratio = (Test.Hiop - Test.Loop) / (Test.Hiip - Test.Loip);
+                                result = Test.Loop + (inputOffset * ratio);
                                 dataRow.Row[4] = result.ToString();
                                 ExpectedValueGrid = result;
 
@@ -123,9 +123,9 @@ namespace Calman
                             case 3: //Readvalue update
                                 ReadValueGrid = Convert.ToDouble(String.Format(InputResolution, ((System.Windows.Controls.TextBox)e.EditingElement).Text));
                                 dataRow.Row[3] = ReadValueGrid.ToString();
-                                double wup = ReadValueGrid - Convert.ToDouble(Test.Loip);
-                                ratio = (Convert.ToDouble(Test.Hiop) - Convert.ToDouble(Test.Loop)) / (Convert.ToDouble(Test.Hiip) - Convert.ToDouble(Test.Loip));
-                                result = Convert.ToDouble(Test.Loop) + (wup * ratio);
+                                double inputOffset = ReadValueGrid - Test.Loip;
+                                ratio = (Test.Hiop - Test.Loop) / (Test.Hiip - Test.Loip);
+                                result = Test.Loop + (inputOffset * ratio);
                                 dataRow.Row[4] = result.ToString();
                                 ExpectedValueGrid = result;
 
@@ -275,9 +275,9 @@ namespace Calman
                                 ReadValueGrid = Convert.ToDouble(String.Format(InputResolution, ((System.Windows.Controls.TextBox)e.EditingElement).Text));
                                 dataRow.Row[3] = ReadValueGrid.ToString();
                                 double result, ratio;
-                                double wup = ReadValueGrid - Convert.ToDouble(Test.Loip);
-                                ratio = (Convert.ToDouble(Test.Hiop) - Convert.ToDouble(Test.Loop)) / (Convert.ToDouble(Test.Hiip) - Convert.ToDouble(Test.Loip));
-                                result = Convert.ToDouble(Test.Loop) + (wup * ratio);
+                                double inputOffset = ReadValueGrid - Test.Loip;
+                                ratio = (Test.Hiop - Test.Loop) / (Test.Hiip - Test.Loip);
+                                result = Test.Loop + (inputOffset * ratio);
                                 dataRow.Row[4] = result.ToString();
                                 ExpectedValueGrid = result;
 

@@ -784,26 +784,26 @@ ReadValue);
 
 
 
-            double percent; double rise;
+            double expected; double rise;
             
-            double under = text - (Convert.ToDouble(Test.Loip));
+            double inputOffset = text - Test.Loip;
 
             // Slope example: Loip 0, Hiip 100, Loop 4, Hiop 20 gives rise 0.16. A reading of 50
             // then gives 4 + 50 × 0.16 = 12. Hiip equal to Loip divides by zero.
-            rise = (Convert.ToDouble(Test.Hiop) - Convert.ToDouble(Test.Loop)) / (Convert.ToDouble(Test.Hiip) - Convert.ToDouble(Test.Loip));
+            rise = (Test.Hiop - Test.Loop) / (Test.Hiip - Test.Loip);
 
 
 
-            percent = Convert.ToDouble(Test.Loop) + (under * rise);
+            expected = Test.Loop + (inputOffset * rise);
 
 
 
-            this.txt_Exp.Text = String.Format(OutputResolution, percent);
+            this.txt_Exp.Text = String.Format(OutputResolution, expected);
             // ExpectedValue is parsed back from the formatted text, so it carries the rounding of
             // OutputResolution.
             ExpectedValue = Convert.ToDouble(this.txt_Exp.Text);
 
-            this.txt_Exp.Text = String.Format(OutputResolution, percent);
+            this.txt_Exp.Text = String.Format(OutputResolution, expected);
             this.Prg_Exp.Value = ExpectedValue;
 
         }

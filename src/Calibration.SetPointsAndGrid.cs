@@ -72,7 +72,7 @@ namespace Calman
                         // [Set Value] is stored as text in the InputResolution format. S NO is
                         // passed as text into a LONG column, so "order by [S NO]" in BindGrid
                         // sorts it as a number.
-                        cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
+                        cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, point));
                         OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                         dt = new DataTable();
                         sda.Fill(dt);
@@ -101,7 +101,7 @@ namespace Calman
                             cmd.CommandText = "insert into [Calibration_Bc] ([S NO] ,[Tag No] ,[Set Value]) values (?, ?, ?)";
                             cmd.Parameters.AddWithValue("@SNo", (step_count + 1).ToString());
                             cmd.Parameters.AddWithValue("@TagNo", txt_tagno.Text);
-                            cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
+                            cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, point));
                             OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                             dt = new DataTable();
                             sda.Fill(dt);
@@ -127,7 +127,7 @@ namespace Calman
                         cmd.CommandText = "insert into [Calibration] ([S NO] ,[Tag No] ,[Set Value]) values (?, ?, ?)";
                         cmd.Parameters.AddWithValue("@SNo", (step_count + 1).ToString());
                         cmd.Parameters.AddWithValue("@TagNo", txt_tagno.Text);
-                        cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
+                        cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, point));
                         OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                         dt = new DataTable();
                         sda.Fill(dt);
@@ -155,7 +155,7 @@ namespace Calman
                             cmd.CommandText = "insert into [Calibration_Bc] ([S NO] ,[Tag No] ,[Set Value]) values (?, ?, ?)";
                             cmd.Parameters.AddWithValue("@SNo", (step_count + 1).ToString());
                             cmd.Parameters.AddWithValue("@TagNo", txt_tagno.Text);
-                            cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
+                            cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, point));
                             OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                             dt = new DataTable();
                             sda.Fill(dt);
@@ -181,7 +181,7 @@ namespace Calman
                         cmd.CommandText = "insert into [Calibration] ([S NO] ,[Tag No] ,[Set Value]) values (?, ?, ?)";
                         cmd.Parameters.AddWithValue("@SNo", (step_count + 1).ToString());
                         cmd.Parameters.AddWithValue("@TagNo", txt_tagno.Text);
-                        cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
+                        cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, point));
                         OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                         dt = new DataTable();
                         sda.Fill(dt);
@@ -204,7 +204,7 @@ namespace Calman
                         // Numbering carries on from the upward run: i+1 .. 2i-1.
                         cmd.Parameters.AddWithValue("@SNo", (i + step_count + 1).ToString());
                         cmd.Parameters.AddWithValue("@TagNo", txt_tagno.Text);
-                        cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
+                        cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, point));
                         OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                         dt = new DataTable();
                         sda.Fill(dt);
@@ -228,7 +228,7 @@ namespace Calman
                             cmd.CommandText = "insert into [Calibration_Bc] ([S NO] ,[Tag No] ,[Set Value]) values (?, ?, ?)";
                             cmd.Parameters.AddWithValue("@SNo", (step_count + 1).ToString());
                             cmd.Parameters.AddWithValue("@TagNo", txt_tagno.Text);
-                            cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
+                            cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, point));
                             OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                             dt = new DataTable();
                             sda.Fill(dt);
@@ -249,7 +249,7 @@ namespace Calman
                             cmd.CommandText = "insert into [Calibration_Bc] ([S NO] ,[Tag No] ,[Set Value]) values (?, ?, ?)";
                             cmd.Parameters.AddWithValue("@SNo", (i + step_count + 1).ToString());
                             cmd.Parameters.AddWithValue("@TagNo", txt_tagno.Text);
-                            cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, Convert.ToDouble(point)));
+                            cmd.Parameters.AddWithValue("@SetValue", string.Format(InputResolution, point));
                             OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
                             dt = new DataTable();
                             sda.Fill(dt);

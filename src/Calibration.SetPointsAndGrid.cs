@@ -279,17 +279,17 @@ namespace Calman
                 {
                     // Index 2 is [Set Value], the third column in every SELECT in BindGrid. Moving
                     // that column in the queries changes which value is read here.
-                    String SetValue = ((af_datagrid.Items[i1] as DataRowView).Row.ItemArray[2].ToString());
+                    String setValue = ((af_datagrid.Items[i1] as DataRowView).Row.ItemArray[2].ToString());
                     // After the rebuild the keys are 0-based grid positions, not S NO values.
-                    SetV.Add(i1, SetValue);
+                    SetV.Add(i1, setValue);
                 }
             }
             else
             {
                 for (int i1 = 0; i1 < bf_datagrid.Items.Count; i1++)
                 {
-                    String SetValue = ((bf_datagrid.Items[i1] as DataRowView).Row.ItemArray[2].ToString());
-                    SetV.Add(i1, SetValue);
+                    String setValue = ((bf_datagrid.Items[i1] as DataRowView).Row.ItemArray[2].ToString());
+                    SetV.Add(i1, setValue);
                 }
             }
             rowc = SetV.Count;

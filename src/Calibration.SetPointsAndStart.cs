@@ -204,9 +204,9 @@ namespace Calman
                         // ItemArray[2] is the Set Value column. The surviving values are collected
                         // in grid order before the table is emptied, so they can be written back
                         // with S NO 1..n.
-                        String s1 = (af_datagrid.Items[i] as DataRowView).Row.ItemArray[2].ToString();
+                        String setValue = (af_datagrid.Items[i] as DataRowView).Row.ItemArray[2].ToString();
                         //add to existing list
-                        SetV.Add(i + 1, s1);
+                        SetV.Add(i + 1, setValue);
                         c++;
 
                     }
@@ -266,9 +266,9 @@ namespace Calman
                     // assigning delete value
                     for (int i = 0; i < af_datagrid.Items.Count; i++)
                     {
-                        String s1 = (af_datagrid.Items[i] as DataRowView).Row.ItemArray[2].ToString();
+                        String setValue = (af_datagrid.Items[i] as DataRowView).Row.ItemArray[2].ToString();
                         //add to existing list
-                        SetV.Add(i + 1, s1);
+                        SetV.Add(i + 1, setValue);
                         c++;
 
                     }
@@ -312,9 +312,9 @@ namespace Calman
                     {
                         // The before-calibration table goes through the same collect, empty and
                         // renumber steps, using bf_datagrid.
-                        String s1 = (bf_datagrid.Items[i] as DataRowView).Row.ItemArray[2].ToString();
+                        String setValue = (bf_datagrid.Items[i] as DataRowView).Row.ItemArray[2].ToString();
                         //add to existing list
-                        SetV.Add(i + 1, s1);
+                        SetV.Add(i + 1, setValue);
                         c++;
 
                     }

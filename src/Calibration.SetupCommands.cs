@@ -687,8 +687,8 @@ namespace Calman
             int cp, i, j, k;
             double lo = Test.LoCal;
             double ho = Test.HiCal;
-            double temp;
-            double inc = Test.LoCal;
+            double step;
+            double point = Test.LoCal;
             cp = Test.NoOfPonits;
 
             // Step between neighbouring set points, so the first point is LoCal and the last is
@@ -696,7 +696,7 @@ namespace Calman
             // 75, 100. With one point the divisor is zero, so the step is infinite or NaN. Only
             // the first value is then used: LoCal for ascending, HiCal for descending, and the
             // second BOTH loop runs zero times.
-            temp = (ho - lo) / (cp - 1);
+            step = (ho - lo) / (cp - 1);
 
             SetV.Clear(); SetV1.Clear();
 
@@ -707,9 +707,9 @@ namespace Calman
                     // Each point is made by adding the step again, so rounding error builds up
                     // along the run. InputResolution sets how the value is rounded for display and
                     // storage.
-                    SetV.Add(i + 1, String.Format(InputResolution, inc));
+                    SetV.Add(i + 1, String.Format(InputResolution, point));
 
-                    inc = inc + temp;
+                    point = point + step;
                 }
 
                 rowc = SetV.Count;
@@ -722,13 +722,13 @@ namespace Calman
             {
                 // A descending run starts from HiCal instead of the LoCal set above, and steps
                 // down by the same amount.
-                inc = Test.HiCal;
+                point = Test.HiCal;
 
                 for (j = 0; j < cp; j++)
                 {
-                    SetV.Add(j + 1, String.Format(InputResolution, inc));
+                    SetV.Add(j + 1, String.Format(InputResolution, point));
 
-                    inc = inc - temp;
+                    point = point - step;
                 }
 
                 rowc = SetV.Count;
@@ -740,21 +740,21 @@ namespace Calman
             {
                 for (k = 0; k < cp; k++)
                 {
-                    SetV.Add(k + 1, String.Format(InputResolution, inc));
+                    SetV.Add(k + 1, String.Format(InputResolution, point));
 
-                    inc = inc + temp;
+                    point = point + step;
                 }
                 // The descending leg starts one step below HiCal, so the top point is not
                 // repeated. With 0 to 100 in 5 points, SetV1 holds 75, 50, 25 and 0, and rowc
                 // becomes 5 + 4 = 9.
-                inc = Test.HiCal - temp;
+                point = Test.HiCal - step;
 
                 // cp - 1 entries are written, because the shared top point already sits in SetV.
                 for (int L = 0; L < cp - 1; L++)
                 {
-                    SetV1.Add(L + 1, String.Format(InputResolution, inc));
+                    SetV1.Add(L + 1, String.Format(InputResolution, point));
 
-                    inc = inc - temp;
+                    point = point - step;
                 }
 
                 BindGrid();

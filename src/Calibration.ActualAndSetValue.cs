@@ -880,8 +880,8 @@ namespace Calman
         /// </summary>
         private byte[] CalculateCRC(byte[] data)
         {
-            UInt16 crcFull = (ushort)0xFFFF;
-            char crcMSB;
+            UInt16 crcFull = 0xFFFF;
+            char crcLSB;
             byte[] CRC = new byte[2];
 
            
@@ -895,11 +895,11 @@ namespace Calman
                 {
                     // The low bit is taken before the shift. If it was 1, the shifted value is
                     // XORed with 0xA001.
-                    crcMSB = (char)(crcFull & 0x1);
+                    crcLSB = (char)(crcFull & 0x1);
                     // The 0x7FFF mask keeps the top bit clear after the right shift of the 16-bit
                     // value.
                     crcFull = (UInt16)((crcFull >> 1) & 0x7FFF);
-                    if (crcMSB == 1)
+                    if (crcLSB == 1)
                         crcFull = (UInt16)(crcFull ^ 0xA001);
                 }
             }

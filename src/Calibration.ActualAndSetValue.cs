@@ -37,7 +37,7 @@ namespace Calman
                 #region MFC
                 if (MeasuerCode == "MFC")
                 {
-                    int sgn;
+                    int Len;
                     switch (Test.InstCode)
                     {
                         case "TC":
@@ -85,8 +85,8 @@ namespace Calman
                         int l = recieved_data.IndexOf('D');
                         if (l != -1)
                         {
-                            sgn = Convert.ToInt32(recieved_data.Substring(l + 1, 1));
-                            ActualValue = Convert.ToDouble(recieved_data.Substring(l + 2, sgn));
+                            Len = Convert.ToInt32(recieved_data.Substring(l + 1, 1));
+                            ActualValue = Convert.ToDouble(recieved_data.Substring(l + 2, Len));
                            
                             UpdateMyDelegatedelegateAct objie = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
                             txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objie, ActualValue);
@@ -102,8 +102,8 @@ namespace Calman
                             int k = recieved_data.IndexOf('B');
                             if (k != -1)
                             {
-                                sgn = Convert.ToInt32(recieved_data.Substring(k + 2, 1));
-                                String tmp = recieved_data.Substring(k + 3, sgn);
+                                Len = Convert.ToInt32(recieved_data.Substring(k + 2, 1));
+                                String tmp = recieved_data.Substring(k + 3, Len);
                                 // The number is checked against an optional minus sign and digits
                                 // with an optional single decimal point before conversion. A reply
                                 // that fails the check leaves ActualValue and the display
@@ -112,7 +112,7 @@ namespace Calman
                                 Match m = rx.Match(tmp);
                                 if (m.Success)
                                 {
-                                    ActualValue = Convert.ToDouble(recieved_data.Substring(k + 3, sgn));
+                                    ActualValue = Convert.ToDouble(recieved_data.Substring(k + 3, Len));
                                     UpdateMyDelegatedelegateAct objia = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
                                     txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objia, ActualValue);
                                 }
@@ -136,8 +136,8 @@ namespace Calman
                             int l = recieved_data.IndexOf('R');
                             if (l != -1)
                             {
-                                int sgn = Convert.ToInt32(recieved_data.Substring(l + 1, 1));
-                                String tmp = recieved_data.Substring(l + 2, sgn);
+                                int Len = Convert.ToInt32(recieved_data.Substring(l + 1, 1));
+                                String tmp = recieved_data.Substring(l + 2, Len);
                                 // NUL padding from the instrument is removed before the number
                                 // check. Otherwise the regex would reject the value.
                                 tmp = tmp.Replace("\0", "");
@@ -160,10 +160,10 @@ namespace Calman
                             int l = recieved_data.IndexOf('R');
                             if (l != -1)
                             {
-                                int sgn = Convert.ToInt32(recieved_data.Substring(l + 1, 1));
+                                int Len = Convert.ToInt32(recieved_data.Substring(l + 1, 1));
                                 // The second-line reply takes two characters fewer than its count.
                                 // With a count of 7, five characters starting at l + 2 are parsed.
-                                String tmp = recieved_data.Substring(l + 2, sgn-2);
+                                String tmp = recieved_data.Substring(l + 2, Len-2);
                                 tmp = tmp.Replace("\0", "");
                                 Regex rx = new Regex(@"^-?[0-9]*\.?[0-9]+$");
                                 Match m = rx.Match(tmp);
@@ -205,8 +205,8 @@ namespace Calman
                         int l = recieved_data.IndexOf('B');
                         if (l != -1)
                         {
-                            int sgn = Convert.ToInt32(recieved_data.Substring(l + 2, 1));
-                            string tmp = recieved_data.Substring(l + 3, sgn);
+                            int Len = Convert.ToInt32(recieved_data.Substring(l + 2, 1));
+                            string tmp = recieved_data.Substring(l + 3, Len);
                             tmp = tmp.Replace("\0", "");
                             Regex rx = new Regex(@"^-?[0-9]*\.?[0-9]+$");
                             Match m = rx.Match(tmp);
@@ -250,8 +250,8 @@ namespace Calman
                         int l = recieved_data.IndexOf('B');
                         if (l != -1)
                         {
-                            int sgn = Convert.ToInt32(recieved_data.Substring(l + 2, 1));
-                            ActualValue = Convert.ToDouble(recieved_data.Substring(l + 3, sgn));
+                            int Len = Convert.ToInt32(recieved_data.Substring(l + 2, 1));
+                            ActualValue = Convert.ToDouble(recieved_data.Substring(l + 3, Len));
                             UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
                             txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
                         }
@@ -413,7 +413,7 @@ namespace Calman
                             string unit = recieved_data.Substring(l, recieved_data.Length - l);
                             if (unit != "")
                             {
-                                int sgn = Convert.ToInt32(recieved_data.Substring(l - 1, 1));
+                                int Len = Convert.ToInt32(recieved_data.Substring(l - 1, 1));
                                 recieved_data = recieved_data.Substring(0, l);
                                 ActualValue = Convert.ToDouble(recieved_data);
                                 UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
@@ -450,7 +450,7 @@ namespace Calman
                             string unit = recieved_data.Substring(l, recieved_data.Length - l);
                             if (unit != "")
                             {
-                                int sgn = Convert.ToInt32(recieved_data.Substring(l - 1, 1));
+                                int Len = Convert.ToInt32(recieved_data.Substring(l - 1, 1));
                                 recieved_data = recieved_data.Substring(0, l);
                                 ActualValue = Convert.ToDouble(recieved_data);
                                 UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);

@@ -478,68 +478,68 @@ namespace Calman
                         formattedIO.WriteLine("MEAS:VOLT:AC?");
                     }
                     // The reply is split into a mantissa before 'e' and an exponent between 'e'
-                    // and ';'. For "1.5e-3;", l is 3, a is 6, b is -3 and the mantissa is "1.5".
+                    // and ';'. For "1.5e-3;", l is 3, semicolon is 6, exponent is -3 and the mantissa is "1.5".
                     string data = formattedIO.ReadLine();
                     int l = data.IndexOf('e');
-                    int a = data.IndexOf(';');
-                    int b = Convert.ToInt32(data.Substring(l + 1, a - 1 - l));
+                    int semicolon = data.IndexOf(';');
+                    int exponent = Convert.ToInt32(data.Substring(l + 1, semicolon - 1 - l));
                     data = data.Substring(0, l);
                     // Each branch applies the exponent as a power of ten. The meter replies in A, so
                     // for an mA output the value is scaled by a further 10^3: "1.2e-2;" gives 12 mA.
-                    double scale = Math.Pow(10, Test.OPUnit == "mA" ? b + 3 : b);
-                    if (b == -5)
+                    double scale = Math.Pow(10, Test.OPUnit == "mA" ? exponent + 3 : exponent);
+                    if (exponent == -5)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
                         
                     }
-                    else if (b == -4)
+                    else if (exponent == -4)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
 
                     }
-                    else if (b == -3)
+                    else if (exponent == -3)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
 
                     }
-                    else if (b == -2)
-                    {
-                        ActualValue = Convert.ToDouble(data) * scale;
-                        
-
-                    }
-                    else if (b == -1)
+                    else if (exponent == -2)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
                         
 
                     }
-                    else if (b == 0)
+                    else if (exponent == -1)
+                    {
+                        ActualValue = Convert.ToDouble(data) * scale;
+                        
+
+                    }
+                    else if (exponent == 0)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
                     }
-                    else if (b == 1)
+                    else if (exponent == 1)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
 
                     }
-                    else if (b == 2)
+                    else if (exponent == 2)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
                       
                     }
-                    else if (b == 3)
+                    else if (exponent == 3)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
                         
 
                     }
-                    else if (b == 4)
+                    else if (exponent == 4)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
                        
                     }
-                    else if (b == 5)
+                    else if (exponent == 5)
                     {
                         ActualValue = Convert.ToDouble(data) * scale;
                         

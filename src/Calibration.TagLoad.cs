@@ -106,11 +106,11 @@ namespace Calman
                     Test.InstCode = AssignCode(Test.InsDesp);
 
                     //Loading Input Master Information
-                    OleDbCommand Smd = new OleDbCommand();
-                    Smd.CommandText = "Select * from InputStd where ipTagno=?";
-                    Smd.Parameters.AddWithValue("?", Test.Ipmtagno);
-                    Smd.Connection = Con;
-                    Mda = new OleDbDataAdapter(Smd);
+                    OleDbCommand masterCmd = new OleDbCommand();
+                    masterCmd.CommandText = "Select * from InputStd where ipTagno=?";
+                    masterCmd.Parameters.AddWithValue("?", Test.Ipmtagno);
+                    masterCmd.Connection = Con;
+                    Mda = new OleDbDataAdapter(masterCmd);
                     Mds = new DataSet("MasterDataSet");
                     Mda.Fill(Mds, "InputStd");
                     // A source master is loaded only when exactly one InputStd row matches;
@@ -175,13 +175,13 @@ namespace Calman
                     }
 
                     // /Loading Output Master Information
-                    Smd.CommandText = "Select * from InputStd where ipTagno=?";
+                    masterCmd.CommandText = "Select * from InputStd where ipTagno=?";
                     // The command is reused for the output master, so the old parameter must be
                     // cleared or a second "?" value would be bound.
-                    Smd.Parameters.Clear();
-                    Smd.Parameters.AddWithValue("?", Test.Opmtagno);
-                    Smd.Connection = Con;
-                    Mda = new OleDbDataAdapter(Smd);
+                    masterCmd.Parameters.Clear();
+                    masterCmd.Parameters.AddWithValue("?", Test.Opmtagno);
+                    masterCmd.Connection = Con;
+                    Mda = new OleDbDataAdapter(masterCmd);
                     Mds = new DataSet("MasterDataSet");
                     Mda.Fill(Mds, "InputStd");
                     // "NONE" means the instrument has no measuring master: the measure box and

@@ -485,15 +485,15 @@ namespace Calman
             if (Con.State != ConnectionState.Open) Con.Open();
             OleDbCommand cmd = new OleDbCommand("Select * from [Calpgvg] where tagno=?", Con);
             cmd.Parameters.AddWithValue("@tagno", txt_tagno.Text);
-            OleDbDataReader rrr = cmd.ExecuteReader();
+            OleDbDataReader reader = cmd.ExecuteReader();
 
             //Checks HistoryNo
-            if (rrr.HasRows)
+            if (reader.HasRows)
             {
                 // HistNo is the number of earlier reports for this tag plus one. For example,
                 // three existing rows give 4, and no rows give 1.
                 HistNo = 0;
-                while (rrr.Read())
+                while (reader.Read())
                 {
                     HistNo++;
                 }
@@ -503,7 +503,7 @@ namespace Calman
             {
                 HistNo = 1;
             }
-            rrr.Close();
+            reader.Close();
             cmd.Dispose();
 
             //Calpgvg is the name of the "Calibration Report" Table

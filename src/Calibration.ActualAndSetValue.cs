@@ -88,8 +88,7 @@ namespace Calman
                             Len = Convert.ToInt32(recieved_data.Substring(l + 1, 1));
                             ActualValue = Convert.ToDouble(recieved_data.Substring(l + 2, Len));
                            
-                            UpdateMyDelegatedelegateAct objie = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                            txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objie, ActualValue);
+                            txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                         }
                     }
                     else
@@ -113,8 +112,7 @@ namespace Calman
                                 if (m.Success)
                                 {
                                     ActualValue = Convert.ToDouble(recieved_data.Substring(k + 3, Len));
-                                    UpdateMyDelegatedelegateAct objia = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                                    txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objia, ActualValue);
+                                    txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                                 }
                                
                             }
@@ -146,8 +144,7 @@ namespace Calman
                                 if (m.Success)
                                 {
                                     ActualValue = Convert.ToDouble(tmp);
-                                    UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                                    txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
+                                    txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                                 }
                             }
                         }
@@ -170,8 +167,7 @@ namespace Calman
                                 if (m.Success)
                                 {
                                     ActualValue = Convert.ToDouble(tmp);
-                                    UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                                    txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
+                                    txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                                 }
                             }
                         }
@@ -213,8 +209,7 @@ namespace Calman
                             if (m.Success)
                             {
                                 ActualValue = Convert.ToDouble(tmp);
-                                UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                                txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
+                                txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                             }
                         }
                     }                 
@@ -252,8 +247,7 @@ namespace Calman
                         {
                             int Len = Convert.ToInt32(recieved_data.Substring(l + 2, 1));
                             ActualValue = Convert.ToDouble(recieved_data.Substring(l + 3, Len));
-                            UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                            txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
+                            txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                         }
                     }
                 }
@@ -377,8 +371,7 @@ namespace Calman
                     // sense-type branch above matched.
                     if (recieved_data!="")
                     {
-                        UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                        txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
+                        txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                     }
                 }
                 #endregion AIOP
@@ -416,8 +409,7 @@ namespace Calman
                                 int Len = Convert.ToInt32(recieved_data.Substring(l - 1, 1));
                                 recieved_data = recieved_data.Substring(0, l);
                                 ActualValue = Convert.ToDouble(recieved_data);
-                                UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                                txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
+                                txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                             }
                         }
                     }
@@ -453,8 +445,7 @@ namespace Calman
                                 int Len = Convert.ToInt32(recieved_data.Substring(l - 1, 1));
                                 recieved_data = recieved_data.Substring(0, l);
                                 ActualValue = Convert.ToDouble(recieved_data);
-                                UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                                txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
+                                txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                             }
                         }
                     }
@@ -544,8 +535,7 @@ namespace Calman
                         ActualValue = Convert.ToDouble(data) * scale;
                         
                     }
-                    UpdateMyDelegatedelegateAct objag = new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue);
-                    txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objag, ActualValue);
+                    txt_Act.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegateAct(UpdateMyDelegateActValue), ActualValue);
                 }
                 #endregion
                 #region AGILENT
@@ -716,8 +706,7 @@ namespace Calman
                         // recieved_data as left by Source_Set_Command.
                         if (recieved_data != "")
                         {
-                            UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
                         }
                         break;
                     }
@@ -727,8 +716,7 @@ namespace Calman
                         Source_Set_Command(data);
                         if (recieved_data != "")
                         {
-                            UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
                         }
                         break;
                     }
@@ -738,8 +726,7 @@ namespace Calman
                     {
                         if (recieved_data != "")
                         {
-                            UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
                         }
                         break;
                     }
@@ -751,15 +738,13 @@ namespace Calman
                         data = AiopObj.SourceRTDw + Value + Convert.ToChar(10).ToString();
 
                         Source_Set_Command(data);
-                        UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                        txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                        txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
 
                         break;
                     }
                 case "MPC":
                     {
-                        UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                        txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                        txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
                         break;
                     }
                 case "MFC":
@@ -773,8 +758,7 @@ namespace Calman
                         }
                         string data = ":S" + Value.Length + Value + "*";
                         Source_Set_Command(data);
-                        UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                        txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                        txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
                         break;
                     }
                 case "MCS-XV-DT":
@@ -783,8 +767,7 @@ namespace Calman
                         // display shows the requested value.
                         if (Test.InsDesp == "PRESSURE GAUGE" || Test.InsDesp == "PRESSURE TRANSMITTER" || Test.InsDesp == "DP TRANSMITTER" || Test.InsDesp == "VACUM TRANSMITTER" || Test.InsDesp == "DP GAUGE" || Test.InsDesp == "VACUM GAUGE"||Test.InsDesp=="DRAFT GAUGE")
                         {
-                            UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
                         }
                         else
                         {
@@ -793,8 +776,7 @@ namespace Calman
                             // cycles.
                             Source_Set_Command(data);
                             Source_Set_Command(data);
-                            UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                            txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
                         }
                         break;
                     }
@@ -803,8 +785,7 @@ namespace Calman
                         string data = "SOUR:PRES " + Value;
                         Source_Set_Command(data);
                         Source_Set_Command(data);
-                        UpdateMyDelegatedelegate objta = new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue);
-                        txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, objta, (Convert.ToDouble(Value)));
+                        txt_Set.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateSetValue), (Convert.ToDouble(Value)));
                         break;
                     }
             }

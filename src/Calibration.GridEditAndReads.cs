@@ -613,8 +613,7 @@ namespace Calman
 
                             // Read_Value may run off the UI thread, so the text box is updated
                             // through the Dispatcher.
-                            UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                         }
                         break;
 
@@ -628,8 +627,7 @@ namespace Calman
                             // the length digit. Example: "R41.25" gives Len 4 and parses "1.25".
                             ReadValue = Convert.ToDouble(recieved_data.Substring(i + 2, Len));
 
-                            UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                         }
                         break;
                     case "MFC":
@@ -639,8 +637,7 @@ namespace Calman
                         {
                             ReadValue = SetValue;
 
-                            UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                         }
                         else if (Test.InstCode == "PTR" || Test.InstCode == "GAUGE")
                         {
@@ -655,8 +652,7 @@ namespace Calman
                                     int Len = Convert.ToInt32(recieved_data.Substring(i + 1, 1));
                                     ReadValue = Convert.ToDouble(recieved_data.Substring(i + 2, Len));
 
-                                    UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                                    txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                                    txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                                 }
                             }
                         }
@@ -665,8 +661,7 @@ namespace Calman
 
                             ReadValue = SetValue;
 
-                            UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
 
                         }
 
@@ -692,8 +687,7 @@ namespace Calman
                             string temp = recieved_data.Substring(i + 2, j - (i + 2));
                             ReadValue = Convert.ToDouble(temp);
 
-                            UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                         }
                         break;
                     case "PCON":
@@ -707,8 +701,7 @@ namespace Calman
                                 temp = temp.Replace("\0", "");
                                 ReadValue = Convert.ToDouble(temp);
 
-                                UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                                txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                                txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                             }
                         }
                         break;
@@ -748,8 +741,7 @@ namespace Calman
                                         recieved_data = recieved_data.Substring(0, i);
 
                                         ReadValue = Convert.ToDouble(recieved_data);
-                                        UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                                        txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                                        txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                                     }
                                 }
                             }
@@ -769,8 +761,7 @@ namespace Calman
                                 recieved_data = recieved_data.Substring(0, i);
 
                                 ReadValue = Convert.ToDouble(recieved_data);
-                                UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                                txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                                txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                             }
                         }
                         break;
@@ -784,8 +775,7 @@ namespace Calman
                             recieved_data = recieved_data.Substring(0, i);
 
                             ReadValue = Convert.ToDouble(recieved_data);
-                            UpdateMyDelegatedelegate updatefrom = new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue);
-                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updatefrom, ReadValue);
+                            txt_Read.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new UpdateMyDelegatedelegate(UpdateMyDelegateReadValue), ReadValue);
                         }
                         break;
 

@@ -29,9 +29,9 @@ namespace Calman
         {
             // DateTime.UtcNow.Ticks / 1e7 is seconds that do not wrap at midnight, so every
             // deadline here is that value plus a number of seconds.
-            double TempCounter = DateTime.UtcNow.Ticks / 1e7, dummy = -1;
+            double nextGraphRefresh = DateTime.UtcNow.Ticks / 1e7, dummy = -1;
             CalSuccess = false;
-            stabcounter = TempCounter;
+            stabcounter = nextGraphRefresh;
             // Stab is whole-number text. With "Min's" and Stab "5" the deadline is now + 300.
             // Convert.ToInt16 throws if Stab is not an integer within the Int16 range.
             if (StabSel == "Min's")
@@ -77,7 +77,7 @@ namespace Calman
 
                     // Holds off the first graph refresh for 10 s after each new setpoint. After
                     // that the graph is refreshed at most once per second.
-                    TempCounter = DateTime.UtcNow.Ticks / 1e7 + (10);
+                    nextGraphRefresh = DateTime.UtcNow.Ticks / 1e7 + (10);
 
                 }
                 
@@ -99,12 +99,12 @@ new UpdateMyDelegatedelegateExp(UpdatemyDelegateExpValue),
 ReadValue);
                     }
 
-                    if (DateTime.UtcNow.Ticks / 1e7 > TempCounter)
+                    if (DateTime.UtcNow.Ticks / 1e7 > nextGraphRefresh)
                     {
                         this.Graph.Dispatcher.BeginInvoke(
                    System.Windows.Threading.DispatcherPriority.Normal,
                  new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph));
-                        TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
+                        nextGraphRefresh = DateTime.UtcNow.Ticks / 1e7 + (1);
                     }
 
                     // The bounds are strict, so a reading exactly on MinDev or MaxDev counts as
@@ -146,14 +146,14 @@ ReadValue);
       ReadValue);
                             }
 
-                            if (DateTime.UtcNow.Ticks / 1e7 > TempCounter)
+                            if (DateTime.UtcNow.Ticks / 1e7 > nextGraphRefresh)
                             {
 
 
                                 this.Graph.Dispatcher.BeginInvoke(
                            System.Windows.Threading.DispatcherPriority.Normal,
                          new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph));
-                                TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
+                                nextGraphRefresh = DateTime.UtcNow.Ticks / 1e7 + (1);
                             }
 
 
@@ -285,9 +285,9 @@ ReadValue);
         /// </summary>
         private void AfterCalWorker_DoWork(object Sender, DoWorkEventArgs e)
         {
-            double TempCounter = DateTime.UtcNow.Ticks / 1e7, dummy = -1;
+            double nextGraphRefresh = DateTime.UtcNow.Ticks / 1e7, dummy = -1;
             CalSuccess = false;
-            stabcounter = TempCounter;
+            stabcounter = nextGraphRefresh;
             if (StabSel == "Min's")
             {
                 // Same deadline rule as before adjustment: minutes are multiplied by 60, seconds
@@ -325,7 +325,7 @@ ReadValue);
                     SetFlag = false;
 
                     // Here the first graph refresh waits only 1 s after a new setpoint, not 10 s.
-                    TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
+                    nextGraphRefresh = DateTime.UtcNow.Ticks / 1e7 + (1);
                 }
                 Read_Value();
 
@@ -343,12 +343,12 @@ new UpdateMyDelegatedelegateExp(UpdatemyDelegateExpValue),
 ReadValue);
                 }
 
-                if (DateTime.UtcNow.Ticks / 1e7 > TempCounter)
+                if (DateTime.UtcNow.Ticks / 1e7 > nextGraphRefresh)
                 {
                     this.Graph.Dispatcher.BeginInvoke(
                System.Windows.Threading.DispatcherPriority.Normal,
              new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph));
-                    TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
+                    nextGraphRefresh = DateTime.UtcNow.Ticks / 1e7 + (1);
                 }
 
                 // Strict band test. The deadline restarts each time the reading enters the band.
@@ -385,12 +385,12 @@ ReadValue);
       ReadValue);
                         }
 
-                        if (DateTime.UtcNow.Ticks / 1e7 > TempCounter)
+                        if (DateTime.UtcNow.Ticks / 1e7 > nextGraphRefresh)
                         {
                             this.Graph.Dispatcher.BeginInvoke(
                        System.Windows.Threading.DispatcherPriority.Normal,
                      new UpdateMyDelegatedelegateGraph(UpdateMyDelegateGraph));
-                            TempCounter = DateTime.UtcNow.Ticks / 1e7 + (1);
+                            nextGraphRefresh = DateTime.UtcNow.Ticks / 1e7 + (1);
                         }
 
                         if (AfterCalWorker.CancellationPending || StopFlag)

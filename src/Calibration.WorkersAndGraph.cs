@@ -194,16 +194,16 @@ ReadValue);
                     }
                     else
                     {
-                        string sa;
+                        string typedValue;
                         do
                         {
                          // Repeats until the text parses as a double. A cancelled InputBox returns
                          // an empty string, which fails to parse, so the prompt reappears.
-                         sa  =    Microsoft.VisualBasic.Interaction.InputBox("Enter the Test Instrument Value", "Calman Plus", "", -1, -1);
+                         typedValue  =    Microsoft.VisualBasic.Interaction.InputBox("Enter the Test Instrument Value", "Calman Plus", "", -1, -1);
 
                            
-                        } while (!(double.TryParse(sa, out dummy)));
-                        ActualValueGrid = Convert.ToDouble(sa);
+                        } while (!(double.TryParse(typedValue, out dummy)));
+                        ActualValueGrid = Convert.ToDouble(typedValue);
                         // The reading is refreshed after the operator entry so the recorded read
                         // value matches the moment the entry was made.
                         Read_Value();
@@ -425,16 +425,16 @@ ReadValue);
                     }
                     else
                     {
-                        string sa;
+                        string typedValue;
                         do
                         {
                             // Loops until a parsable number is entered. Cancel or blank input
                             // prompts again.
-                            sa = Microsoft.VisualBasic.Interaction.InputBox("Enter the Test Instrument Value", "Calman Plus", "", -1, -1);
+                            typedValue = Microsoft.VisualBasic.Interaction.InputBox("Enter the Test Instrument Value", "Calman Plus", "", -1, -1);
 
 
-                        } while (!(double.TryParse(sa, out dummy)));
-                        ActualValueGrid = Convert.ToDouble(sa);
+                        } while (!(double.TryParse(typedValue, out dummy)));
+                        ActualValueGrid = Convert.ToDouble(typedValue);
 
                         Read_Value();
                         SetValueGrid = SetValue;

@@ -691,7 +691,7 @@ namespace Calman
                         }
                         break;
                     case "PCON":
-                        Source_Read_Command(PCONPRESYS.ReadPressure, 10);
+                        Source_Read_Command(PConObj.ReadPressure, 10);
                         if (recieved_data != "")
                         {
                             int i = recieved_data.IndexOf('|');

@@ -418,91 +418,91 @@ namespace Calman
                     case "PCON":
                         if (Test.IPUnit == "mbar")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.mbar);
+                            this.SourceInitializeCommand(this.PConObj.mbar);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "bar")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.bar);
+                            this.SourceInitializeCommand(this.PConObj.bar);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "atm")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.atm);
+                            this.SourceInitializeCommand(this.PConObj.atm);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "kg/cm2")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.kgcm2);
+                            this.SourceInitializeCommand(this.PConObj.kgcm2);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "mH2o")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.mH2o);
+                            this.SourceInitializeCommand(this.PConObj.mH2o);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "psi")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.psi);
+                            this.SourceInitializeCommand(this.PConObj.psi);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "inHg")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.inHg);
+                            this.SourceInitializeCommand(this.PConObj.inHg);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "ftH2o")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.ftH2o);
+                            this.SourceInitializeCommand(this.PConObj.ftH2o);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "KPa")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.Kpa);
+                            this.SourceInitializeCommand(this.PConObj.Kpa);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "inH2o")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.inH2o);
+                            this.SourceInitializeCommand(this.PConObj.inH2o);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "mmHg")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.mmHg);
+                            this.SourceInitializeCommand(this.PConObj.mmHg);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "mbar")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.mbar);
+                            this.SourceInitializeCommand(this.PConObj.mbar);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "cmH2o")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.cmH2o);
+                            this.SourceInitializeCommand(this.PConObj.cmH2o);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "mmH2o")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.mmH2o);
+                            this.SourceInitializeCommand(this.PConObj.mmH2o);
                             Thread.Sleep(750);
                         }
 
                         else if (Test.IPUnit == "Pa")
                         {
-                            this.SourceInitializeCommand(this.PCONPRESYS.Pa);
+                            this.SourceInitializeCommand(this.PConObj.Pa);
                             Thread.Sleep(750);
                         }
                         break;

@@ -191,7 +191,7 @@ namespace Calman
         Presys_MCS_XV_DT PresysObj = new Presys_MCS_XV_DT();
         MPC MpcObj = new MPC();
         MFC40PLUS MFCObj = new MFC40PLUS();
-        PCon PCONPRESYS = new PCon();
+        PCon PConObj = new PCon();
         PPC PPCOBJ = new PPC();
 
         SerialPort SourceSerial = new SerialPort();
